@@ -1,0 +1,56 @@
+using DevExpress.Xpf.Charts;
+using SYDENOR.SmartSPC.Helpers;
+using SYDENOR.SmartSPC.Models;
+using SYDENOR.SmartSPC.Properties;
+using SYDENOR.SmartSPC.ViewModels;
+using System;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace SYDENOR.SmartSPC.Views
+{
+    /// <summary>
+    /// Interaction logic for DataInputView.xaml
+    /// </summary>
+    public partial class DataInputView : UserControl
+    {
+        public DataInputView()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Checking and unchecking share one path so both states spread across the selection.
+        /// </summary>
+        private void CheckEdit_Checked(object sender, RoutedEventArgs e)
+        {
+            SetCellChecked(sender);
+        }
+
+        private void CheckEdit_Unchecked(object sender, RoutedEventArgs e)
+        {
+            SetCellChecked(sender);
+        }
+
+        /// <summary>
+        /// Copies the clicked checkbox's state onto every selected grid row, not just the clicked
+        /// row, so one tick marks the whole selection.
+        /// </summary>
+        private void SetCellChecked(object sender)
+        {
+            try
+            {
+                var val = ((DevExpress.Xpf.Editors.CheckEdit)sender).IsChecked.Value;
+                var dataTable = ((DataInputViewModel)this.DataContext).RawDataTable;
+
+                foreach (var item in gridControl.SelectedItems)
+                {
+                    ((Models.RowModel)item).IsSelected = val;
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+    }
+}
