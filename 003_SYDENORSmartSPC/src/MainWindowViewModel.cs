@@ -135,6 +135,8 @@ namespace SYDENOR.SmartSPC
 
         public MainWindowViewModel()
         {
+            InfoInitial();
+
             // 환경설정파일을 읽음
             if (!LoadConfiguration())
             {

@@ -414,10 +414,6 @@ namespace SYDENOR.SmarrtSPC.Utilities
                                                 cell.ApplyFormatting(productFormatting);
                                                 break;
                                             default:
-                                                // Convert.ToDecimal throws on non-numeric or DBNull
-                                                // cells, which aborts the export partway through the
-                                                // file.
-                                                var value = Convert.ToDecimal(row[j - 1]);
                                                 cell.Value = row[j - 1].ToString();
                                                 cell.ApplyFormatting(DataFormatting);
                                                 break;

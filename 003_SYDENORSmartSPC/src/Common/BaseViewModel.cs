@@ -1,6 +1,5 @@
 using SYDENOR.SmartSPC.Common.BaseNotify;
 using SYDENOR.SmartSPC.Models;
-using SYDENOR.SmartSPC.Services;
 using System.Windows.Markup;
 
 namespace SYDENOR.SmartSPC.Common

@@ -1,6 +1,5 @@
 using DevExpress.Xpf.Editors;
 using SYDENOR.SmartSPC.Common.Command;
-using SYDENOR.SmartSPC.Resources.Language;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,6 +1,4 @@
-using SYDENOR.SmartSPC.Helpers;
 using SYDENOR.SmartSPC.Models;
-using SYDENOR.SmartSPC.ViewModels;
 using System.Windows.Controls;
 
 namespace SYDENOR.SmartSPC.Views

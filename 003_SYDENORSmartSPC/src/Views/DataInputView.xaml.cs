@@ -1,8 +1,6 @@
 using DevExpress.Xpf.Charts;
-using SYDENOR.SmartSPC.Helpers;
 using SYDENOR.SmartSPC.Models;
 using SYDENOR.SmartSPC.Properties;
-using SYDENOR.SmartSPC.ViewModels;
 using System;
 using System.Windows;
 using System.Windows.Controls;

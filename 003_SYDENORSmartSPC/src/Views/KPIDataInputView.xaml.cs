@@ -34,8 +34,8 @@ namespace SYDENOR.SmartSPC.Views
             {
                 // A null IsChecked throws on the cast, so nothing is updated.
                 bool isChecked = (bool)((DevExpress.Xpf.Editors.CheckEdit)sender).IsChecked;
-                var vm = DataContext as DataInputViewModel;
-                // If DataContext is not a DataInputViewModel, vm is null and this throws before
+                var vm = DataContext as KPIDataInputViewModel;
+                // If DataContext is not a KPIDataInputViewModel, vm is null and this throws before
                 // any row changes.
                 var dataTable = vm.RawDataTable;
                 foreach (var selectedItem in gridControl.SelectedItems)

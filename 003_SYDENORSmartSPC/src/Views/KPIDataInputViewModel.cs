@@ -268,12 +268,11 @@ namespace SYDENOR.SmartSPC.Views
             {
                 try
                 {
-                    // Column 0 is expected to hold the Boolean selection flag; a non-Boolean or
-                    // DBNull value throws the cast error caught below. ToList takes a snapshot so
-                    // rows can be removed while looping.
-                    foreach (DataRow item in RawDataTable.Rows.OfType<DataRow>().Where(w => (bool)w[0]).ToList())
+                    // The ticks land on the grid's Rows; only the grid loses them, as no server call
+                    // deletes KPI rows. ToList takes a snapshot so rows can be removed while looping.
+                    foreach (var item in Rows.Where(w => w.IsSelected).ToList())
                     {
-                        RawDataTable.Rows.Remove(item);
+                        Rows.Remove(item);
                     }
                 }
                 catch (Exception ex)
@@ -339,9 +338,9 @@ namespace SYDENOR.SmartSPC.Views
                 MessageBox.Show("데이터를 저장하려면 관리항목을 선택하셔야 합니다.");
                 return false;
             }
-            // Four leading columns are left out of the count; the rest must be 2 to 15, e.g. 17
-            // columns give 13 and pass.
-            var _defectCount = RawDataTable.Columns.Count - 4;
+            // Four leading grid columns are left out of the count; the rest must be 2 to 15, e.g.
+            // 17 columns give 13 and pass.
+            var _defectCount = Columns.Count - 4;
             if (_defectCount < 2 || _defectCount > 15)
             {
                 MessageBox.Show("측정 항목은 LotNo, 검사일자, 목표, 대상수량, A~K, 망대/망소만 유효합니다.");
