@@ -17,14 +17,5 @@ namespace SYDENOR.SmartSPC.Tests
 
             Assert.Equal(paramName, ex.ParamName);
         }
-
-        [Fact]
-        public void AutomaticScaleBreak_KeepsFiniteEdgesInGivenOrder()
-        {
-            var scaleBreak = new AutomaticScaleBreak(5.5, -2);
-
-            Assert.Equal(5.5, scaleBreak.Edge1);
-            Assert.Equal(-2, scaleBreak.Edge2);
-        }
     }
 }

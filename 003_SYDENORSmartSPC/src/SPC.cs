@@ -15,9 +15,9 @@ namespace SYDENOR.SmartSPC
 {
     /// <summary>
     /// Client of the SPC server. Every call posts JSON to HOST_URL + path through RestService and
-    /// reads the JSON reply. A call never shows a dialog: a failure (no reply, non-2xx status,
-    /// unreadable reply) is written to the console, and the call returns false, null or adds
-    /// nothing, as RestService does.
+    /// reads the JSON reply. A failure (no reply, non-2xx status, unreadable reply) is written to
+    /// the console, and the call returns false, null or adds nothing, as RestService does; only a
+    /// refused login is also told to the user.
     /// </summary>
     public static class SPC
     {
@@ -97,13 +97,16 @@ namespace SYDENOR.SmartSPC
         #region Login
         /// <summary>
         /// Logs in with login.ID and login.Password; on success fills UserName, LogoName and
-        /// VND_SVC_SEQ. The caller then passes them to SetLogin.
+        /// VND_SVC_SEQ, which the caller then passes to SetLogin; a refused login shows a message.
         /// </summary>
         public static bool PostLogin(LoginContent login)
         {
             LoginData reply = Post<LoginData>("api/login", new LoginData { id = login.ID, pw = login.Password });
             if (reply == null)
+            {
+                MessageBox.Show("로그인에 실패하였습니다.\nID, 비밀번호와 서버 주소를 확인하세요.");
                 return false;
+            }
 
             login.UserName = reply.user_nm;
             login.LogoName = reply.logo_nm;
