@@ -67,6 +67,10 @@ namespace SYDENOR.SmartSPC.Common
             }
 
             DataContext = this;
+
+            // Window raises ContentRendered (OnContentRendered focuses the first button) only once
+            // it has content; the template shows none, so an empty one is given.
+            Content = string.Empty;
         }
 
         #region Show

@@ -191,7 +191,13 @@ namespace SYDENOR.SmartSPC.Models
         public string SearchTitle
         {
             get => _SearchTitle;
-            set => SetValue(ref _SearchTitle, value);
+            set
+            {
+                // Each screen sets its title; only the KPI screen hides it afterwards, so the
+                // title shows again on the next screen.
+                SetValue(ref _SearchTitle, value);
+                IsShowTitle = Visibility.Visible;
+            }
         }
 
         private Visibility _LimitVisible = Visibility.Visible;
