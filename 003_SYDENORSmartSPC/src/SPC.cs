@@ -282,23 +282,11 @@ namespace SYDENOR.SmartSPC
         /// </summary>
         public static bool PostRawDataSave(string product, string management, ObservableCollection<ColumnModel> columns, ObservableCollection<RowModel> rows)
         {
-            int columnSize = GetValueColumnCount(columns);
-            List<RowModel> saveRows = GetSaveRows(rows);
-            if (saveRows.Count == 0)
-            {
-                Console.WriteLine("[{0}] 저장할 데이터가 없습니다.", DateTime.Now);
-                return false;
-            }
-
-            RawData raw = new RawData
+            return PostSaveRows("api/raw/save", columns, rows, (columnSize, saveRows) => new RawData
             {
                 info = new RawDataInfo { itm_cd = product, cont_cd = management, col_size = columnSize },
                 rows = saveRows.Select(s => new RawDataRow { time = s.DateOfInspection, lot = s.LotNo, values = GetValues(s, columnSize) }).ToArray()
-            };
-
-            RawDataResult result = Post<RawDataResult>("api/raw/save", raw);
-            SetResults(saveRows, result);
-            return result != null && result.IsOk;
+            });
         }
 
         /// <summary>
@@ -354,23 +342,11 @@ namespace SYDENOR.SmartSPC
         /// </summary>
         public static bool KPI_PostRawDataSave(int kpiType, string product, string management, ObservableCollection<ColumnModel> columns, ObservableCollection<RowModel> rows)
         {
-            int columnSize = GetValueColumnCount(columns);
-            List<RowModel> saveRows = GetSaveRows(rows);
-            if (saveRows.Count == 0)
-            {
-                Console.WriteLine("[{0}] 저장할 데이터가 없습니다.", DateTime.Now);
-                return false;
-            }
-
-            KPIRows kpi = new KPIRows
+            return PostSaveRows("api/kpi/save", columns, rows, (columnSize, saveRows) => new KPIRows
             {
                 info = new KPIInfo { itm_cd = product, cont_cd = management, col_size = columnSize, kpi_type = kpiType },
                 rows = saveRows.Select(s => new KPIVal { time = s.DateOfInspection, lot = s.LotNo, values = GetValues(s, columnSize) }).ToArray()
-            };
-
-            RawDataResult result = Post<RawDataResult>("api/kpi/save", kpi);
-            SetResults(saveRows, result);
-            return result != null && result.IsOk;
+            });
         }
         #endregion
 
@@ -392,9 +368,22 @@ namespace SYDENOR.SmartSPC
             return columns.Count(c => !FixedColumns.Contains(c.FieldName));
         }
 
-        private static List<RowModel> GetSaveRows(ObservableCollection<RowModel> rows)
+        /// <summary>
+        /// Posts the rows that have a LotNo, in the body built from the number of measurement
+        /// columns and those rows, and marks each one's Result from the reply.
+        /// </summary>
+        private static bool PostSaveRows(string path, ObservableCollection<ColumnModel> columns, ObservableCollection<RowModel> rows, Func<int, List<RowModel>, object> getBody)
         {
-            return rows.Where(w => !string.IsNullOrWhiteSpace(w.LotNo)).ToList();
+            List<RowModel> saveRows = rows.Where(w => !string.IsNullOrWhiteSpace(w.LotNo)).ToList();
+            if (saveRows.Count == 0)
+            {
+                Console.WriteLine("[{0}] 저장할 데이터가 없습니다.", DateTime.Now);
+                return false;
+            }
+
+            RawDataResult result = Post<RawDataResult>(path, getBody(GetValueColumnCount(columns), saveRows));
+            SetResults(saveRows, result);
+            return result != null && result.IsOk;
         }
 
         /// <summary>
@@ -424,8 +413,6 @@ namespace SYDENOR.SmartSPC
             {
                 bool isStored = result != null && result.result != null && i < result.result.Length && result.result[i];
                 rows[i].Result = isStored ? "OK" : "NG";
-                if (isStored)
-                    rows[i].IsChanged = false;
             }
         }
         #endregion

@@ -74,16 +74,6 @@ namespace SYDENOR.SmartSPC.Models
             set => SetValue(ref _Values, value);
         }
 
-        private bool _IsChanged;
-        /// <summary>
-        /// Gets or sets whether the row differs from what the server holds
-        /// </summary>
-        public bool IsChanged
-        {
-            get => _IsChanged;
-            set => SetValue(ref _IsChanged, value);
-        }
-
         /// <summary>
         /// Gets or sets a measurement value by its X name ("X1" is the first). Any other name
         /// reads as null and is ignored on write.
@@ -120,7 +110,8 @@ namespace SYDENOR.SmartSPC.Models
 
         /// <summary>
         /// A row from a table row or a server row laid out as described on the class.
-        /// DBNull or missing cells give false, 0, empty text or a null value.
+        /// DBNull or missing cells give false, 0, empty text or a null value. isChanged, which the
+        /// callers pass, is not used.
         /// </summary>
         public RowModel(int kind, object[] itemArray, bool isChanged)
         {
@@ -133,7 +124,6 @@ namespace SYDENOR.SmartSPC.Models
             _DateOfInspection = ToText(GetItem(itemArray, index++));
             for (; itemArray != null && index < itemArray.Length; index++)
                 _Values.Add(ToDecimal(itemArray[index]));
-            _IsChanged = isChanged;
         }
 
         #region Methods
