@@ -49,7 +49,6 @@ namespace DevExpress.Xpf.Editors
         public static readonly DependencyProperty ShowEditorButtonsProperty = Register("ShowEditorButtons", typeof(bool), true);
         public static readonly DependencyProperty ShowTextProperty = Register("ShowText", typeof(bool), true);
         public static readonly DependencyProperty IsTextEditableProperty = Register("IsTextEditable", typeof(bool), true);
-        public static readonly DependencyProperty MinValueProperty = Register("MinValue", typeof(DateTime?), null);
         public static readonly DependencyProperty MaxValueProperty = Register("MaxValue", typeof(DateTime?), null);
 
         private static DependencyProperty Register(string name, Type type, object defaultValue)
@@ -60,7 +59,6 @@ namespace DevExpress.Xpf.Editors
 
         private readonly TextBox _text = new TextBox { VerticalContentAlignment = VerticalAlignment.Center };
         private readonly ToggleButton _popupButton = new ToggleButton { Content = "▼", MinWidth = 20 };
-        private readonly Button _clearButton = new Button { Content = "×", MinWidth = 20 };
         private readonly Button _todayButton = new Button { Content = "오늘", Margin = new Thickness(2) };
         private readonly Calendar _calendar = new Calendar();
 
@@ -74,15 +72,12 @@ namespace DevExpress.Xpf.Editors
             // The calendar keeps the mouse captured after a click, which would swallow the next click.
             _calendar.PreviewMouseUp += (s, e) => { if (Mouse.Captured is CalendarItem) Mouse.Capture(null); };
             _todayButton.Click += (s, e) => { EditValue = System.DateTime.Now; IsPopupOpen = false; };
-            _clearButton.Click += (s, e) => EditValue = null;
             _text.LostFocus += (s, e) => OnTextEntered();
             _text.KeyDown += (s, e) => { if (e.Key == Key.Enter) OnTextEntered(); };
 
             var panel = new DockPanel();
             DockPanel.SetDock(_popupButton, Dock.Right);
-            DockPanel.SetDock(_clearButton, Dock.Right);
             panel.Children.Add(_popupButton);
-            panel.Children.Add(_clearButton);
             panel.Children.Add(_text);
             panel.Children.Add(popup);
             Content = panel;
@@ -136,6 +131,9 @@ namespace DevExpress.Xpf.Editors
             set { SetValue(ShowTodayProperty, value); }
         }
 
+        /// <summary>
+        /// Every caller turns the clear button off, so the stand-in has none.
+        /// </summary>
         public bool ShowClearButton
         {
             get { return (bool)GetValue(ShowClearButtonProperty); }
@@ -158,12 +156,6 @@ namespace DevExpress.Xpf.Editors
         {
             get { return (bool)GetValue(IsTextEditableProperty); }
             set { SetValue(IsTextEditableProperty, value); }
-        }
-
-        public DateTime? MinValue
-        {
-            get { return (DateTime?)GetValue(MinValueProperty); }
-            set { SetValue(MinValueProperty, value); }
         }
 
         public DateTime? MaxValue
@@ -243,13 +235,10 @@ namespace DevExpress.Xpf.Editors
             _text.Visibility = ShowText ? Visibility.Visible : Visibility.Hidden;
             _text.IsReadOnly = !IsTextEditable;
             _popupButton.Visibility = ShowEditorButtons ? Visibility.Visible : Visibility.Collapsed;
-            _clearButton.Visibility = ShowEditorButtons && ShowClearButton ? Visibility.Visible : Visibility.Collapsed;
             _todayButton.Visibility = ShowToday ? Visibility.Visible : Visibility.Collapsed;
-            _calendar.DisplayDateStart = MinValue;
             _calendar.DisplayDateEnd = MaxValue;
-            // The calendar refuses a selected day outside its display range.
-            if (value.HasValue && _calendar.SelectedDate != value.Value.Date
-                && !(value.Value.Date < MinValue?.Date) && !(value.Value.Date > MaxValue?.Date))
+            // The calendar refuses a selected day after its display range.
+            if (value.HasValue && _calendar.SelectedDate != value.Value.Date && !(value.Value.Date > MaxValue?.Date))
             {
                 _calendar.SelectedDate = value.Value.Date;
                 _calendar.DisplayDate = value.Value.Date;

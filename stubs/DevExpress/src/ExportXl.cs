@@ -57,20 +57,20 @@ namespace DevExpress.Export.Xl
 
     public interface IXlCell : IDisposable
     {
-        XlVariantValue Value { get; set; }
+        XlVariantValue Value { set; }
 
         void ApplyFormatting(XlCellFormatting formatting);
     }
 
     /// <summary>
-    /// A block of cells; ToString gives its A1 reference.
+    /// A block of cells.
     /// </summary>
     public interface IXlRange
     {
     }
 
     /// <summary>
-    /// A cell value: a number (int, decimal, double) or a text.
+    /// A cell value: a number (int) or a text.
     /// </summary>
     public struct XlVariantValue
     {
@@ -82,18 +82,11 @@ namespace DevExpress.Export.Xl
         }
 
         public static implicit operator XlVariantValue(int value) => new XlVariantValue((double)value);
-        public static implicit operator XlVariantValue(double value) => new XlVariantValue(value);
-        public static implicit operator XlVariantValue(decimal value) => new XlVariantValue((double)value);
         public static implicit operator XlVariantValue(string value) => new XlVariantValue(value);
 
         internal XLCellValue ToCellValue()
         {
             return _value is double number ? number : (XLCellValue)(_value as string ?? string.Empty);
-        }
-
-        public override string ToString()
-        {
-            return Convert.ToString(_value);
         }
     }
 
@@ -313,7 +306,7 @@ namespace DevExpress.Export.Xl
 
         public IXlRange DataRange
         {
-            get { return new XlRange(_sheet.RangeUsed()?.RangeAddress.ToString() ?? string.Empty); }
+            get { return new XlRange(); }
         }
 
         public void Dispose()
@@ -323,17 +316,6 @@ namespace DevExpress.Export.Xl
 
     internal sealed class XlRange : IXlRange
     {
-        private readonly string _reference;
-
-        internal XlRange(string reference)
-        {
-            _reference = reference;
-        }
-
-        public override string ToString()
-        {
-            return _reference;
-        }
     }
 
     internal sealed class XlRow : IXlRow
@@ -359,7 +341,6 @@ namespace DevExpress.Export.Xl
     internal sealed class XlCell : IXlCell
     {
         private readonly IXLCell _cell;
-        private XlVariantValue _value;
 
         internal XlCell(IXLCell cell)
         {
@@ -368,12 +349,7 @@ namespace DevExpress.Export.Xl
 
         public XlVariantValue Value
         {
-            get { return _value; }
-            set
-            {
-                _value = value;
-                _cell.Value = value.ToCellValue();
-            }
+            set { _cell.Value = value.ToCellValue(); }
         }
 
         public void ApplyFormatting(XlCellFormatting formatting)

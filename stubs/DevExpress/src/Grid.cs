@@ -21,13 +21,14 @@ namespace DevExpress.Xpf.Grid
     /// the columns in Columns, then one per ColumnsSource item, made from the template that
     /// ColumnGeneratorTemplateSelector picks (the template root is a GridColumn whose DataContext
     /// is that item). A double-click on a row runs the LeftDoubleClick MouseBindings of InputBindings.
+    /// When rows arrive and none is selected, the first row is selected, as the real grid focuses it.
     /// </summary>
     [ContentProperty("Columns")]
     public class GridControl : ContentControl
     {
         public static readonly DependencyProperty ItemsSourceProperty
             = DependencyProperty.Register("ItemsSource", typeof(object), typeof(GridControl),
-                                          new PropertyMetadata(null, (d, e) => ((GridControl)d).OnItemsSourceChanged(e.OldValue)));
+                                          new PropertyMetadata(null, (d, e) => ((GridControl)d).OnItemsSourceChanged()));
 
         public static readonly DependencyProperty SelectedItemProperty
             = DependencyProperty.Register("SelectedItem", typeof(object), typeof(GridControl),
@@ -58,14 +59,15 @@ namespace DevExpress.Xpf.Grid
         {
             Columns = new GridColumnCollection(this);
             _grid.SetBinding(DataGrid.SelectedItemProperty, new Binding("SelectedItem") { Source = this, Mode = BindingMode.TwoWay });
-            _grid.AddHandler(MouseLeftButtonDownEvent, new MouseButtonEventHandler(OnGridMouseLeftButtonDown), true);
+            _grid.PreviewMouseLeftButtonDown += OnGridPreviewMouseLeftButtonDown;
+            ((INotifyCollectionChanged)_grid.Items).CollectionChanged += OnRowsChanged;
             Content = _grid;
         }
 
         #region Properties
 
         /// <summary>
-        /// Any IEnumerable, or an IListSource such as a DataTable.
+        /// Any IEnumerable.
         /// </summary>
         public object ItemsSource
         {
@@ -111,13 +113,6 @@ namespace DevExpress.Xpf.Grid
         {
             column.Owner = this;
             AddLogicalChild(column);
-            InvalidateColumns();
-        }
-
-        internal void DetachColumn(GridColumn column)
-        {
-            column.Owner = null;
-            RemoveLogicalChild(column);
             InvalidateColumns();
         }
 
@@ -189,38 +184,31 @@ namespace DevExpress.Xpf.Grid
 
         #region Rows
 
-        private void OnItemsSourceChanged(object oldValue)
+        private void OnItemsSourceChanged()
         {
-            if (oldValue is INotifyCollectionChanged oldRows)
-                oldRows.CollectionChanged -= OnRowsChanged;
-
-            IEnumerable rows = ItemsSource as IEnumerable ?? (ItemsSource as IListSource)?.GetList();
-            if (rows is INotifyCollectionChanged newRows)
-                newRows.CollectionChanged += OnRowsChanged;
-
-            _grid.ItemsSource = rows;
+            _grid.ItemsSource = ItemsSource as IEnumerable;
             InvalidateColumns();
         }
 
         /// <summary>
-        /// The columns were made without knowing the row type; the first rows tell it.
+        /// Runs after the DataGrid has taken the change (a new ItemsSource comes as a Reset). The
+        /// columns were made without knowing the row type; the first rows tell it.
         /// </summary>
         private void OnRowsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             if (_rowProperties == null)
                 InvalidateColumns();
+            if (_grid.SelectedItems.Count == 0 && !_grid.Items.IsEmpty)
+                _grid.SelectedIndex = 0;
         }
 
         /// <summary>
-        /// The properties of the row type: from ITypedList (DataView), from the element type of an
-        /// IEnumerable&lt;T&gt;, or else from the first row; null while that cannot be told.
+        /// The properties of the row type: from the element type of an IEnumerable&lt;T&gt;, or else
+        /// from the first row; null while that cannot be told.
         /// </summary>
         private PropertyDescriptorCollection GetRowProperties()
         {
             IEnumerable rows = _grid.ItemsSource;
-
-            if (rows is ITypedList typedList)
-                return typedList.GetItemProperties(null);
 
             Type rowType = rows?.GetType().GetInterfaces()
                                .FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>))
@@ -232,7 +220,10 @@ namespace DevExpress.Xpf.Grid
             return firstRow == null ? null : TypeDescriptor.GetProperties(firstRow);
         }
 
-        private void OnGridMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        /// <summary>
+        /// Tunnels in before the cell, which would begin an edit on the second click.
+        /// </summary>
+        private void OnGridPreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             if (e.ClickCount != 2 || !(e.OriginalSource is DependencyObject source) || ItemsControl.ContainerFromElement(_grid, source) == null)
                 return;
@@ -243,8 +234,9 @@ namespace DevExpress.Xpf.Grid
                     && binding.Command != null && binding.Command.CanExecute(binding.CommandParameter))
                 {
                     binding.Command.Execute(binding.CommandParameter);
-                    // Handled here, so the same binding is not run again when the click reaches
-                    // this control.
+                    // Handled only when a binding ran, so the cell does not begin an edit and the
+                    // binding does not run again when the click reaches this control; grids
+                    // without one still edit the cell.
                     e.Handled = true;
                 }
             }
@@ -266,28 +258,6 @@ namespace DevExpress.Xpf.Grid
         {
             base.InsertItem(index, item);
             _owner.AttachColumn(item);
-        }
-
-        protected override void SetItem(int index, GridColumn item)
-        {
-            _owner.DetachColumn(this[index]);
-            base.SetItem(index, item);
-            _owner.AttachColumn(item);
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            _owner.DetachColumn(this[index]);
-            base.RemoveItem(index);
-        }
-
-        protected override void ClearItems()
-        {
-            foreach (GridColumn column in this)
-            {
-                _owner.DetachColumn(column);
-            }
-            base.ClearItems();
         }
     }
 
@@ -364,11 +334,7 @@ namespace DevExpress.Xpf.Grid
             if (property == null)
                 return new Binding("[" + FieldName + "]");
 
-            // A name that is not a plain identifier (e.g. a DataTable column "Risk level") is
-            // passed as the descriptor itself rather than parsed as a path.
-            Binding binding = FieldName.All(ch => char.IsLetterOrDigit(ch) || ch == '_')
-                ? new Binding(FieldName)
-                : new Binding { Path = new PropertyPath("(0)", property) };
+            Binding binding = new Binding(FieldName);
             if (property.IsReadOnly)
                 binding.Mode = BindingMode.OneWay;
             return binding;
