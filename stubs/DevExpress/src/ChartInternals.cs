@@ -69,16 +69,13 @@ namespace DevExpress.Xpf.Charts
 namespace DevExpress.Utils
 {
     /// <summary>
-    /// Marks whether a member is shown in designers; carries the flag only.
+    /// Marks whether a member is shown in designers; nothing here reads the flag.
     /// </summary>
     [AttributeUsage(AttributeTargets.All)]
     internal sealed class DXBrowsableAttribute : Attribute
     {
         public DXBrowsableAttribute(bool browsable)
         {
-            Browsable = browsable;
         }
-
-        public bool Browsable { get; }
     }
 }

@@ -1,16 +1,17 @@
 // Stand-in for DevExpress (not to be had from any registry): DevExpress.Xpf.Charts' chart control,
 // XY diagram, axes, constant lines and series. The stand-in draws each series as a plain line or
-// bars across the diagram; it draws no axes, constant lines or labels and does not zoom.
+// bars across the diagram and the y-axis's constant lines behind them with their titles; it draws
+// no axes or point labels and does not zoom.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Markup;
 using System.Windows.Media;
 
 namespace DevExpress.Xpf.Charts
@@ -23,33 +24,23 @@ namespace DevExpress.Xpf.Charts
         object GetKey(object item);
     }
 
-    [ContentProperty("Diagram")]
     public class ChartControl : ContentControl
     {
-        public XYDiagram2D Diagram
-        {
-            get { return Content as XYDiagram2D; }
-            set { Content = value; }
-        }
     }
 
     /// <summary>
-    /// Holds the series (drawn on top of each other) and the axes. SeriesTemplate, when set, is
-    /// shown as one more series.
+    /// Holds the series (drawn on top of each other) and the y-axis, whose constant lines it draws
+    /// behind them. SeriesTemplate, when set, is shown as one more series.
     /// </summary>
-    [ContentProperty("Series")]
     public class XYDiagram2D : ItemsControl
     {
         private Series _seriesTemplate;
+        private AxisY2D _axisY;
 
         public XYDiagram2D()
         {
             ItemsPanel = new ItemsPanelTemplate(new FrameworkElementFactory(typeof(System.Windows.Controls.Grid)));
-        }
-
-        public ItemCollection Series
-        {
-            get { return Items; }
+            AxisY = new AxisY2D();
         }
 
         public Series SeriesTemplate
@@ -65,9 +56,20 @@ namespace DevExpress.Xpf.Charts
             }
         }
 
-        public AxisX2D AxisX { get; set; } = new AxisX2D();
-
-        public AxisY2D AxisY { get; set; } = new AxisY2D();
+        /// <summary>
+        /// The y-axis; lines added to or removed from its ConstantLinesBehind are redrawn.
+        /// </summary>
+        public AxisY2D AxisY
+        {
+            get { return _axisY; }
+            set
+            {
+                if (_axisY != null)
+                    _axisY.ConstantLinesBehind.CollectionChanged -= OnConstantLinesChanged;
+                _axisY = value;
+                _axisY.ConstantLinesBehind.CollectionChanged += OnConstantLinesChanged;
+            }
+        }
 
         public Pane DefaultPane { get; } = new Pane();
 
@@ -78,6 +80,61 @@ namespace DevExpress.Xpf.Charts
 #pragma warning disable CS0067 // The stand-in does not zoom, so it never raises Zoom.
         public event EventHandler<XYDiagram2DZoomEventArgs> Zoom;
 #pragma warning restore CS0067
+
+        private void OnConstantLinesChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            Redraw();
+        }
+
+        /// <summary>
+        /// Redraws the constant lines and the series, as a change of either can move the scale
+        /// they share.
+        /// </summary>
+        internal void Redraw()
+        {
+            InvalidateVisual();
+            foreach (Series series in Items.OfType<Series>())
+            {
+                series.InvalidateVisual();
+            }
+        }
+
+        /// <summary>
+        /// Maps a value to a height on the scale that the line series and the constant lines share:
+        /// from the lowest to the highest of their values, with a tenth of that span spare at each end.
+        /// </summary>
+        internal Func<double, double> GetLineScale(double height)
+        {
+            List<double> values = Items.OfType<LineSeries2D>().SelectMany(series => series.GetValues())
+                                       .Concat(AxisY.ConstantLinesBehind.Select(line => Convert.ToDouble(line.Value))).ToList();
+            double spare = (values.Max() - values.Min()) / 10 + 1e-9;
+            double min = values.Min() - spare;
+            double max = values.Max() + spare;
+            return v => height - (v - min) / (max - min) * height;
+        }
+
+        /// <summary>
+        /// Draws each constant line across the diagram at its value, with its brush and line style,
+        /// and its title above the line's right end.
+        /// </summary>
+        protected override void OnRender(DrawingContext dc)
+        {
+            if (AxisY.ConstantLinesBehind.Count == 0 || ActualHeight <= 0)
+                return;
+
+            Func<double, double> y = GetLineScale(ActualHeight);
+            var typeface = new Typeface(FontFamily, FontStyle, FontWeight, FontStretch);
+            foreach (ConstantLine line in AxisY.ConstantLinesBehind)
+            {
+                var pen = new Pen(line.Brush, line.LineStyle.Thickness) { DashStyle = line.LineStyle.DashStyle };
+                double top = y(Convert.ToDouble(line.Value));
+                dc.DrawLine(pen, new Point(0, top), new Point(ActualWidth, top));
+
+                var title = new FormattedText(line.Title, CultureInfo.CurrentUICulture, FlowDirection, typeface, FontSize,
+                                              line.Brush, VisualTreeHelper.GetDpi(this).PixelsPerDip);
+                dc.DrawText(title, new Point(ActualWidth - title.Width - 2, top - title.Height));
+            }
+        }
     }
 
     public class XYDiagram2DZoomEventArgs : EventArgs
@@ -104,9 +161,9 @@ namespace DevExpress.Xpf.Charts
     /// </summary>
     public class Range
     {
-        public double Min { get; set; }
+        public double Min { get; }
 
-        public double Max { get; set; }
+        public double Max { get; }
 
         public double ActualMinValueInternal
         {
@@ -169,7 +226,7 @@ namespace DevExpress.Xpf.Charts
     {
         public int Thickness { get; set; } = 1;
 
-        public DashStyle DashStyle { get; set; }
+        public DashStyle DashStyle { get; set; } = DashStyles.Solid;
     }
 
     /// <summary>
@@ -221,18 +278,28 @@ namespace DevExpress.Xpf.Charts
                 oldRows.CollectionChanged -= OnRowsChanged;
             if (DataSource is INotifyCollectionChanged newRows)
                 newRows.CollectionChanged += OnRowsChanged;
-            InvalidateVisual();
+            Redraw();
         }
 
         private void OnRowsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            Redraw();
+        }
+
+        /// <summary>
+        /// Redraws the series and, as its values can move the scale the diagram's lines share, the
+        /// diagram it is in.
+        /// </summary>
+        private void Redraw()
+        {
             InvalidateVisual();
+            (Parent as XYDiagram2D)?.Redraw();
         }
 
         /// <summary>
         /// The values of the rows, in row order; a value that is not a number counts as 0.
         /// </summary>
-        protected IList<double> GetValues()
+        internal IList<double> GetValues()
         {
             IEnumerable rows = DataSource as IEnumerable ?? (DataSource as IListSource)?.GetList();
             if (rows == null || string.IsNullOrEmpty(ValueDataMember))
@@ -258,9 +325,17 @@ namespace DevExpress.Xpf.Charts
             if (values.Count == 0 || ActualWidth <= 0 || ActualHeight <= 0)
                 return;
 
+            Render(dc, values, GetScale(values), ActualWidth / values.Count);
+        }
+
+        /// <summary>
+        /// Maps a value to a height, from a zero base to the highest value (or from the lowest).
+        /// </summary>
+        protected virtual Func<double, double> GetScale(IList<double> values)
+        {
             double min = Math.Min(0, values.Min());
             double max = Math.Max(min + 1e-9, values.Max());
-            Render(dc, values, v => ActualHeight - (v - min) / (max - min) * ActualHeight, ActualWidth / values.Count);
+            return v => ActualHeight - (v - min) / (max - min) * ActualHeight;
         }
 
         /// <summary>
@@ -269,8 +344,16 @@ namespace DevExpress.Xpf.Charts
         protected abstract void Render(DrawingContext dc, IList<double> values, Func<double, double> y, double step);
     }
 
+    /// <summary>
+    /// Drawn on the scale it shares with the other lines and the constant lines of its diagram.
+    /// </summary>
     public class LineSeries2D : Series
     {
+        protected override Func<double, double> GetScale(IList<double> values)
+        {
+            return ((XYDiagram2D)Parent).GetLineScale(ActualHeight);
+        }
+
         protected override void Render(DrawingContext dc, IList<double> values, Func<double, double> y, double step)
         {
             var pen = new Pen(Brushes.SteelBlue, 1.5);
