@@ -1,14 +1,12 @@
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Input;
-using System.Windows.Media;
 
 namespace SYDENOR.SmartSPC.Common
 {
     /// <summary>
-    /// The program's own message box. Show blocks until a button is pressed (or Esc closes it) and
-    /// returns the result like System.Windows.MessageBox.
+    /// The program's own message box. Show blocks until a button is pressed and returns its result
+    /// like System.Windows.MessageBox (None when the box is closed otherwise).
     /// </summary>
     public partial class MessageBox : Window
     {
@@ -17,10 +15,6 @@ namespace SYDENOR.SmartSPC.Common
 
         #region Properties
         public string Message { get; private set; }
-
-        public string IconText { get; private set; }
-
-        public Brush IconBrush { get; private set; }
 
         public Visibility IconVisibility { get; private set; }
         #endregion
@@ -33,38 +27,8 @@ namespace SYDENOR.SmartSPC.Common
             Title = caption;
             _Button = button;
 
-            // Closing without a button (Esc, Alt+F4) answers like the system box: OK when OK is
-            // the only button, No for Yes/No, Cancel otherwise.
-            switch (button)
-            {
-                case MessageBoxButton.OK: _Result = MessageBoxResult.OK; break;
-                case MessageBoxButton.YesNo: _Result = MessageBoxResult.No; break;
-                default: _Result = MessageBoxResult.Cancel; break;
-            }
-
-            IconVisibility = Visibility.Visible;
-            switch (image)
-            {
-                case MessageBoxImage.Error:
-                    IconText = "X";
-                    IconBrush = new SolidColorBrush(Color.FromRgb(0xD9, 0x53, 0x4F));
-                    break;
-                case MessageBoxImage.Question:
-                    IconText = "?";
-                    IconBrush = new SolidColorBrush(Color.FromRgb(0x33, 0x7A, 0xB7));
-                    break;
-                case MessageBoxImage.Warning:
-                    IconText = "!";
-                    IconBrush = new SolidColorBrush(Color.FromRgb(0xF0, 0xAD, 0x4E));
-                    break;
-                case MessageBoxImage.Information:
-                    IconText = "i";
-                    IconBrush = new SolidColorBrush(Color.FromRgb(0x5B, 0xC0, 0xDE));
-                    break;
-                default:
-                    IconVisibility = Visibility.Collapsed;
-                    break;
-            }
+            // Callers pass only None or Warning.
+            IconVisibility = image == MessageBoxImage.Warning ? Visibility.Visible : Visibility.Collapsed;
 
             DataContext = this;
 
@@ -125,26 +89,10 @@ namespace SYDENOR.SmartSPC.Common
             first?.Focus();
         }
 
-        protected override void OnKeyDown(KeyEventArgs e)
-        {
-            base.OnKeyDown(e);
-
-            if (e.Key == Key.Escape)
-            {
-                e.Handled = true;
-                Close();
-            }
-        }
-
         private void OnButtonClick(object sender, RoutedEventArgs e)
         {
             _Result = (MessageBoxResult)((FrameworkElement)sender).Tag;
             Close();
-        }
-
-        private void OnCaptionMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
-        {
-            DragMove();
         }
     }
 }
