@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Globalization;
+using System.Linq;
 using SYDENOR.SmartSPC.Common.BaseNotify;
 
 namespace SYDENOR.SmartSPC.Models
@@ -127,6 +129,38 @@ namespace SYDENOR.SmartSPC.Models
         }
 
         #region Methods
+        /// <summary>
+        /// The grid as a table in the layout OfficeExcel.Import (kind 1) or KPI_Import (kind 2)
+        /// makes and OfficeExcel.Export reads: 선택, 번호, (결과,) LOTNO, 검사일자, then one Decimal
+        /// column per measurement column, named by its header, and one table row per grid row
+        /// with its values by position (an empty cell stays empty).
+        /// </summary>
+        public static DataTable ToDataTable(int kind, IList<ColumnModel> columns, IEnumerable<RowModel> rows)
+        {
+            DataTable dt = new DataTable();
+            dt.Columns.Add("선택", typeof(bool));
+            dt.Columns.Add("번호", typeof(int));
+            if (kind == Defineds.SPC)
+                dt.Columns.Add("결과", typeof(string));
+            dt.Columns.Add("LOTNO", typeof(string));
+            dt.Columns.Add("검사일자", typeof(string));
+            int fixedCount = dt.Columns.Count;
+            foreach (ColumnModel column in columns.Skip(fixedCount))
+                dt.Columns.Add(column.Header, typeof(decimal));
+
+            foreach (RowModel row in rows)
+            {
+                List<object> items = new List<object> { row.IsSelected, row.No };
+                if (kind == Defineds.SPC)
+                    items.Add(row.Result);
+                items.Add(row.LotNo);
+                items.Add(row.DateOfInspection);
+                items.AddRange(row.Values.Take(dt.Columns.Count - fixedCount).Cast<object>());
+                dt.Rows.Add(items.ToArray());
+            }
+            return dt;
+        }
+
         /// <summary>
         /// Position of an X name in Values ("X1" -> 0), or -1 when the name is not one.
         /// </summary>

@@ -252,7 +252,8 @@ namespace SYDENOR.SmartSPC.Views
 
         /// <summary>
         /// Both codes must be selected because the export is keyed by product and management item.
-        /// The table exported is the imported RawDataTable, which is empty after a search.
+        /// The table exported is built from the grid's Columns and Rows, so it holds the rows on
+        /// screen, with their edits, after a search or an import.
         /// </summary>
         void OnExport(object obj)
         {
@@ -269,7 +270,7 @@ namespace SYDENOR.SmartSPC.Views
             }
 
             IsWaiting = true;
-            OfficeExcel.Export(Filter.SelectedProduct.CodeName, Filter.SelectedManagement.CodeName, RawDataTable);
+            OfficeExcel.Export(Filter.SelectedProduct.CodeName, Filter.SelectedManagement.CodeName, RowModel.ToDataTable(Defineds.SPC, Columns, Rows));
             IsWaiting = false;
         }
 

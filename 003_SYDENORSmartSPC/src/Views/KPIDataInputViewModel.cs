@@ -258,7 +258,7 @@ namespace SYDENOR.SmartSPC.Views
                 return;
             }
             IsWaiting = true;
-            OfficeExcel.Export(Filter.SelectedProduct.CodeName, Filter.SelectedManagement.CodeName, RawDataTable);
+            OfficeExcel.Export(Filter.SelectedProduct.CodeName, Filter.SelectedManagement.CodeName, RowModel.ToDataTable(Defineds.KPI, Columns, Rows));
             IsWaiting = false;
         }
 
