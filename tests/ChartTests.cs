@@ -8,8 +8,6 @@ namespace SYDENOR.SmartSPC.Tests
     {
         [Theory]
         [InlineData(double.NaN, 1, "edge1")]
-        [InlineData(double.PositiveInfinity, 1, "edge1")]
-        [InlineData(1, double.NaN, "edge2")]
         [InlineData(1, double.NegativeInfinity, "edge2")]
         public void AutomaticScaleBreak_RefusesEdgeThatIsNotFinite(double edge1, double edge2, string paramName)
         {

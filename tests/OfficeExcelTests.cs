@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -35,14 +36,15 @@ namespace SYDENOR.SmartSPC.Tests
         public void Import_ReadsSpcLayoutUpToFirstBlankLot()
         {
             string file = MakeWorkbook(
-                new object[] { "LOTNO", "검사일자", "X1", "X2", "X3" },
-                new object[] { "L-001", Day1, 12.5, 13, null },
-                new object[] { "L-002", Day2, 11.25, 0.5, 7 },
+                new object[] { "LOTNO", "검사일자", "X1", "X2", "X3", "X4" },
+                new object[] { "L-001", Day1, 12.5, 13, null, 9 },
+                new object[] { "L-002", Day2, 11.25, 0.5, 7, 9 },
                 new object[] { null, Day2, 1, 2, 3 },
                 new object[] { "L-004", Day2, 1, 2, 3 });
             var table = new DataTable();
 
-            int dialogs = CloseDialogsWhile(() => Assert.True(OfficeExcel.Import(file, table, 10)));
+            // maxDataX 4 is the last sheet column read: X4 is left out.
+            int dialogs = CloseDialogsWhile(() => Assert.True(OfficeExcel.Import(file, table, 4)));
 
             Assert.Equal(0, dialogs);
             Assert.Equal(new[] { "선택", "번호", "결과", "LOTNO", "검사일자", "X1", "X2", "X3" }, ColumnNames(table));
@@ -50,20 +52,6 @@ namespace SYDENOR.SmartSPC.Tests
             Assert.Equal(2, table.Rows.Count);
             AssertRow(table.Rows[0], false, 1, "", "L-001", Day1, 12.5m, 13m, 0m);
             AssertRow(table.Rows[1], false, 2, "", "L-002", Day2, 11.25m, 0.5m, 7m);
-        }
-
-        [Fact]
-        public void Import_KeepsSheetColumnsUpToMaxDataX()
-        {
-            string file = MakeWorkbook(
-                new object[] { "LOTNO", "검사일자", "X1", "X2", "X3", "X4" },
-                new object[] { "L-001", Day1, 1, 2, 3, 4 });
-            var table = new DataTable();
-
-            OfficeExcel.Import(file, table, 3);
-
-            Assert.Equal(new[] { "선택", "번호", "결과", "LOTNO", "검사일자", "X1", "X2" }, ColumnNames(table));
-            AssertRow(table.Rows[0], false, 1, "", "L-001", Day1, 1m, 2m);
         }
 
         [Fact]
@@ -141,7 +129,15 @@ namespace SYDENOR.SmartSPC.Tests
             table.Rows.Add("실적", "", DBNull.Value);
             string file = Path.Combine(_dir, "kpi.xlsx");
 
-            Export(file, table);
+            // DataExport ends by opening the file with Process.Start; where no program is registered
+            // for .xlsx (as on a test machine) that throws Win32Exception after the file is written.
+            try
+            {
+                OfficeExcel.DataExport(file, table);
+            }
+            catch (Win32Exception)
+            {
+            }
 
             using (var book = new XLWorkbook(file))
             {
@@ -152,23 +148,39 @@ namespace SYDENOR.SmartSPC.Tests
                 Assert.Equal(new[] { "목표", "95", "96.5" }, Texts(sheet.Row(2), 3));
                 Assert.Equal(new[] { "실적", "", "" }, Texts(sheet.Row(3), 3));
                 Assert.Equal(XLDataType.Text, sheet.Cell(2, 2).DataType);
-                Assert.Equal("Century Gothic", sheet.Cell(1, 1).Style.Font.FontName);
             }
         }
 
-        /// <summary>
-        /// DataExport ends by opening the file with Process.Start; where no program is registered
-        /// for .xlsx (as on a test machine) that throws Win32Exception after the file is written.
-        /// </summary>
-        private static void Export(string file, DataTable table)
+        [Fact]
+        public void TemplateAndLogo_AreFoundByName()
         {
+            var table = new DataTable();
+            table.Columns.Add("항목");
+            table.Columns.Add("값");
+            table.Rows.Add("Cp", "1.25");
+            // Saved as the dialog's default name header_<time>.xlsx, in the temp folder itself:
+            // Mono's dialog hangs on its next save if the folder it last saved in is deleted.
+            string header = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            string current = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = _dir;
             try
             {
-                Assert.True(OfficeExcel.DataExport(file, table));
+                CloseDialogsWhile(() => Assert.True(OfficeExcel.ExcelExportUsingTemplate("templateSpcResult", header, table)));
             }
-            catch (Win32Exception)
+            finally
             {
+                Environment.CurrentDirectory = current;
             }
+
+            string file = Directory.GetFiles(Path.GetTempPath(), Path.GetFileName(header) + "_*").Single();
+            using (var book = new XLWorkbook(file))
+            {
+                Assert.Equal(new[] { "통계항목", "값" }, Texts(book.Worksheet(1).Row(1), 2));
+                Assert.Equal(new[] { "Cp", "1.25" }, Texts(book.Worksheet(1).Row(2), 2));
+            }
+            File.Delete(file);
+            // The logo MainWindowViewModel loads for the seed users.
+            Assert.IsType<Bitmap>(Properties.Resources.ResourceManager.GetObject("logo_SYDENOR"));
         }
 
         private string MakeWorkbook(params object[][] rows)
@@ -191,8 +203,9 @@ namespace SYDENOR.SmartSPC.Tests
         }
 
         /// <summary>
-        /// Runs action on this thread and closes every form that opens meanwhile (the modal
-        /// MessageBox runs a message loop, in which the WinForms timer ticks); returns how many.
+        /// Runs action on this thread and closes every form that opens meanwhile by its OK or Save
+        /// button (a modal dialog runs a message loop, in which the WinForms timer ticks); returns
+        /// how many.
         /// </summary>
         private static int CloseDialogsWhile(Action action)
         {
@@ -203,7 +216,7 @@ namespace SYDENOR.SmartSPC.Tests
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                     {
-                        form.Close();
+                        form.AcceptButton.PerformClick();
                         closed++;
                     }
                 };

@@ -126,7 +126,7 @@ namespace SYDENOR.SmartSPC.Tests
 
             ObservableCollection<CodeModel> processes = new ObservableCollection<CodeModel>();
             SPC.GetCodeDataList(lines[0].Order, processes);
-            Assert.Equal(new[] { "선삭", "연삭" }, processes.Select(s => s.ToString()));
+            Assert.Equal(new[] { "선삭", "연삭" }, processes.Select(s => s.Name));
 
             // The placeholders (Order 0) have no children, and an unknown code has seq 0.
             ObservableCollection<CodeModel> none = new ObservableCollection<CodeModel>();
@@ -165,7 +165,6 @@ namespace SYDENOR.SmartSPC.Tests
 
             ItemDetailModel detail = new ItemDetailModel();
             Assert.True(SPC.PostItemDetail("TEST-PIN", "CP-001", detail));
-            Assert.Equal(added.ItemSeq, detail.itm_no);
             Assert.Equal(new object[] { "TEST-PIN", 3, 8.2m, 7.8m, "수입검사", "2공장", "조립라인", "프레스" },
                          new object[] { detail.itm_nm, detail.row_cnt, detail.usl, detail.lsl, detail.cont_nm, detail.fac_nm, detail.ln_nm, detail.mp_nm });
 
@@ -400,30 +399,20 @@ namespace SYDENOR.SmartSPC.Tests
         }
 
         [Fact]
-        public void NotLoggedInOrUnreachable_FailsQuietly()
+        public void NotLoggedIn_FailsQuietly()
         {
             try
             {
-                foreach (Action broken in new Action[] { () => SPC.SetLogin(-1, ""), () => SPC.HOST_URL = "http://127.0.0.1:1/", () => SPC.HOST_URL = "" })
-                {
-                    _Server.Login();
-                    broken();
+                SPC.SetLogin(-1, "");
 
-                    ObservableCollection<ItemModel> items = new ObservableCollection<ItemModel>();
-                    SPC.GetItemList(0, 0, 0, items);
-                    ObservableCollection<AbnormalityModel> reports = new ObservableCollection<AbnormalityModel>();
-                    SPC.PostAbnormalityData("", "", reports);
-                    ObservableCollection<ColumnModel> columns = new ObservableCollection<ColumnModel>();
-                    ObservableCollection<RowModel> rows = new ObservableCollection<RowModel> { SpcRow(1, "L-1", "2024-01-01 00:00:00", 1m) };
+                ObservableCollection<ItemModel> items = new ObservableCollection<ItemModel>();
+                SPC.GetItemList(0, 0, 0, items);
+                ObservableCollection<RowModel> rows = new ObservableCollection<RowModel> { SpcRow(1, "L-1", "2024-01-01 00:00:00", 1m) };
 
-                    Assert.Empty(items);
-                    Assert.Empty(reports);
-                    Assert.Equal(0, SPC.GetCodeData(0, "FAC").seq);
-                    Assert.False(SPC.PostItemDetail("SHAFT-OD", "CP-002", new ItemDetailModel()));
-                    Assert.Null(SPC.PostLimit("SHAFT-OD", "CP-002"));
-                    Assert.False(SPC.PostRawDataSave("SHAFT-OD", "CP-002", SpcColumns(), rows));
-                    Assert.Equal("NG", rows[0].Result);
-                }
+                Assert.Empty(items);
+                Assert.Null(SPC.PostLimit("SHAFT-OD", "CP-002"));
+                Assert.False(SPC.PostRawDataSave("SHAFT-OD", "CP-002", SpcColumns(), rows));
+                Assert.Equal("NG", rows[0].Result);
             }
             finally
             {

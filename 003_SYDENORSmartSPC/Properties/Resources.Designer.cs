@@ -6,14 +6,11 @@
 namespace SYDENOR.SmartSPC.Properties
 {
     using System;
-    using System.Globalization;
     using System.Resources;
 
     internal class Resources
     {
         private static ResourceManager resourceMan;
-
-        private static CultureInfo resourceCulture;
 
         internal Resources()
         {
@@ -34,29 +31,19 @@ namespace SYDENOR.SmartSPC.Properties
             }
         }
 
-        /// <summary>
-        /// Overrides the current thread's CurrentUICulture property for all resource lookups
-        /// using this strongly typed resource class.
-        /// </summary>
-        internal static CultureInfo Culture
-        {
-            get { return resourceCulture; }
-            set { resourceCulture = value; }
-        }
-
         internal static System.Drawing.Bitmap folder_closed
         {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("folder_closed", resourceCulture); }
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("folder_closed"); }
         }
 
         internal static System.Drawing.Bitmap ico_data
         {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("ico_data", resourceCulture); }
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("ico_data"); }
         }
 
         internal static System.Drawing.Bitmap ico_setting
         {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("ico_setting", resourceCulture); }
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("ico_setting"); }
         }
     }
 }

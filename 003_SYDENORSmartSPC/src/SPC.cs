@@ -168,8 +168,7 @@ namespace SYDENOR.SmartSPC
                     Process = item.l3,
                     ModelCode = item.mdl_cd,
                     ProductCode = item.prd_cd,
-                    LotUnit = item.lot_ut,
-                    ItemSeq = item.itm_seq
+                    LotUnit = item.lot_ut
                 });
             }
         }
@@ -184,7 +183,6 @@ namespace SYDENOR.SmartSPC
             if (data == null)
                 return false;
 
-            detail.itm_no = data.itm_no;
             detail.itm_nm = data.itm_nm;
             detail.mdl_cd = data.mdl_cd;
             detail.prd_cd = data.prd_cd;

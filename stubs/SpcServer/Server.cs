@@ -169,7 +169,7 @@ namespace SpcServer
             var i = Find(r.itm_cd, r.cont_cd);
             return new ItemDataDetail
             {
-                itm_no = i.itm_seq, itm_nm = i.itm_nm, mdl_cd = i.mdl_cd, prd_cd = i.prd_cd, cust_nm = i.cust_nm, probe_unit = i.probe_unit, lot_ut = i.lot_ut,
+                itm_nm = i.itm_nm, mdl_cd = i.mdl_cd, prd_cd = i.prd_cd, cust_nm = i.cust_nm, probe_unit = i.probe_unit, lot_ut = i.lot_ut,
                 row_cnt = i.row_cnt, etc = i.etc, etc1 = i.etc1, etc2 = i.etc2, usl = i.usl, lsl = i.lsl, ucl = i.ucl, lcl = i.lcl, cl = i.cl,
                 cont_nm = _Store.Cont(i.cont_seq)?.name, anmy_nm = i.anmy_cd, fac_nm = _Store.NameOf(i.fac_seq), ln_nm = _Store.NameOf(i.ln_seq),
                 mp_nm = _Store.NameOf(i.mp_seq), partner = i.partner, eq_nm = i.anmy_cd,
@@ -203,11 +203,11 @@ namespace SpcServer
             var fields = new Dictionary<string, Func<Item, string>>
             {
                 ["itm_cd"] = i => i.itm_nm, ["cont_cd"] = _Store.ContCode, ["lvl1"] = i => _Store.NameOf(i.fac_seq), ["lvl2"] = i => _Store.NameOf(i.ln_seq),
-                ["lvl3"] = i => _Store.NameOf(i.mp_seq), ["partner"] = i => i.partner, ["eq_cd"] = i => i.anmy_cd, ["mdl_cd"] = i => i.mdl_cd, ["prd_cd"] = i => i.prd_cd,
-                ["cust_cd"] = i => i.cust_nm, ["pnt_cd"] = i => _Store.NameOf(i.mp_seq), ["probe_unit"] = i => i.probe_unit, ["lot_ut"] = i => i.lot_ut,
+                ["lvl3"] = i => _Store.NameOf(i.mp_seq), ["eq_cd"] = i => i.anmy_cd, ["mdl_cd"] = i => i.mdl_cd, ["prd_cd"] = i => i.prd_cd,
+                ["cust_cd"] = i => i.cust_nm, ["lot_ut"] = i => i.lot_ut,
             };
             string Chosen(string name) => (string)typeof(FilterValue).GetProperty(name).GetValue(r);
-            var list = new FilterValueList { coll_cd = new string[0] };
+            var list = new FilterValueList();
             foreach (var f in fields)
             {
                 var options = _Store.items
@@ -221,7 +221,7 @@ namespace SpcServer
         GetLimit Limit(ReqLimit r)
         {
             var i = Find(r.itm_cd, r.cont_cd);
-            return new GetLimit { usl = i.usl, lsl = i.lsl, ucl = i.ucl, lcl = i.lcl, cl = i.cl, row_cnt = i.row_cnt, anmy_seq = i.anmy_cd };
+            return new GetLimit { usl = i.usl, lsl = i.lsl, ucl = i.ucl, lcl = i.lcl, cl = i.cl, row_cnt = i.row_cnt };
         }
 
         #endregion

@@ -57,12 +57,7 @@ namespace SpcServer
         {
             var empty = new GraphData { cols = new string[0], cals = new decimal[0], r_cals = new decimal[0], h_cals = new decimal[0], h_steps = new string[0], conditions = new bool[0] };
             var size = int.TryParse(r.row_cnt, out var rc) && rc > 0 ? rc : item.row_cnt;
-            DateTime? sdate = Store.ParseTime(r.sdate)?.Date, edate = Store.ParseTime(r.edate)?.Date;
             var groups = rows
-                .Where(m => (sdate == null || DateTime.Parse(m.dtime, CultureInfo.InvariantCulture).Date >= sdate)
-                         && (edate == null || DateTime.Parse(m.dtime, CultureInfo.InvariantCulture).Date <= edate)
-                         && (string.IsNullOrEmpty(r.slot) || string.CompareOrdinal(m.lot, r.slot) >= 0)
-                         && (string.IsNullOrEmpty(r.elot) || string.CompareOrdinal(m.lot, r.elot) <= 0))
                 .Select(m => new { m.lot, v = (size > 0 ? m.x.Take(size) : m.x).ToArray() })
                 .Where(g => g.v.Length > 0).ToList();
             if (groups.Count == 0) { return empty; }
@@ -80,7 +75,6 @@ namespace SpcServer
                 usl = r.usl != 0 ? r.usl : item.usl,
                 lsl = r.lsl != 0 ? r.lsl : item.lsl,
                 bar = xbb,
-                avr = xbb,
                 r_bar = dbar,
                 r_ucl = C(n, isS ? B4 : D4) * dbar,
                 r_lcl = C(n, isS ? B3 : D3) * dbar,
@@ -106,12 +100,11 @@ namespace SpcServer
         {
             var g = Graph(new ReqGraphData
             {
-                type = "1", itm_cd = r.itm_cd, cont_cd = r.cont_cd, lsl = r.lsl, usl = r.usl, lcl = r.lcl, cl = r.cl, ucl = r.ucl,
-                sdate = r.sdate, edate = r.edate, slot = r.slot, elot = r.elot, row_cnt = r.row_cnt, anmy_seq = r.anmy_seq,
+                type = "1", itm_cd = r.itm_cd, cont_cd = r.cont_cd, lsl = r.lsl, usl = r.usl, lcl = r.lcl, cl = r.cl, ucl = r.ucl, row_cnt = r.row_cnt,
             }, item, rows);
             return new GraphSummaryData
             {
-                lsl = g.lsl, usl = g.usl, lcl = g.lcl, ucl = g.ucl, bar = g.bar, avr = g.avr, sample = g.sample,
+                lsl = g.lsl, usl = g.usl, lcl = g.lcl, ucl = g.ucl, bar = g.bar, sample = g.sample,
                 cp = g.cp, cpk = g.cpk, cpu = g.cpu, cpl = g.cpl, pp = g.pp, ppk = g.ppk, ppu = g.ppu, ppl = g.ppl,
                 h_cals = g.h_cals, h_steps = g.h_steps,
             };

@@ -697,7 +697,7 @@ namespace SYDENOR.SmarrtSPC.Utilities
                 // The template is copied first and only the copy is edited, so the template file
                 // never changes. The overwrite flag replaces an existing target chosen in the
                 // dialog.
-                File.Copy(template + ".xlsx", filename, true);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, template + ".xlsx"), filename, true);
 
                 using (var wb = new Workbook())
                 {

@@ -47,10 +47,5 @@ namespace SYDENOR.SmartSPC.Models
             _Name = name;
             _Order = order;
         }
-
-        public override string ToString()
-        {
-            return Name;
-        }
     }
 }

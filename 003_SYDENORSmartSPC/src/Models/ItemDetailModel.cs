@@ -9,16 +9,6 @@ namespace SYDENOR.SmartSPC.Models
     public class ItemDetailModel : BindableAndDisposable
     {
         #region Properties
-        private int _itm_no;
-        /// <summary>
-        /// Gets or sets the 품목 NO
-        /// </summary>
-        public int itm_no
-        {
-            get => _itm_no;
-            set => SetValue(ref _itm_no, value);
-        }
-
         private string _itm_nm = "";
         /// <summary>
         /// Gets or sets the 품목명
@@ -245,7 +235,6 @@ namespace SYDENOR.SmartSPC.Models
         /// </summary>
         public void Clear()
         {
-            itm_no = 0;
             itm_nm = string.Empty;
             mdl_cd = string.Empty;
             prd_cd = string.Empty;

@@ -98,16 +98,6 @@ namespace SYDENOR.SmartSPC.Models
             get => _LotUnit;
             set => SetValue(ref _LotUnit, value);
         }
-
-        private int _ItemSeq;
-        /// <summary>
-        /// Gets or sets the item seq (itm_seq)
-        /// </summary>
-        public int ItemSeq
-        {
-            get => _ItemSeq;
-            set => SetValue(ref _ItemSeq, value);
-        }
         #endregion
     }
 }
