@@ -1,4 +1,5 @@
 using System;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
@@ -6,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ClosedXML.Excel;
+using SYDENOR.SmartSPC.Models;
 using SYDENOR.SmarrtSPC.Utilities;
 using Xunit;
 
@@ -13,8 +15,10 @@ namespace SYDENOR.SmartSPC.Tests
 {
     /// <summary>
     /// OfficeExcel's file work. Import reports a refused file with a WinForms MessageBox, so these
-    /// tests run under a display (xvfb-run) and close the dialogs they cause.
+    /// tests run under a display (xvfb-run) and close the dialogs they cause; in the server's
+    /// collection, so no other test's dialog opens meanwhile.
     /// </summary>
+    [Collection("SPC server")]
     public class OfficeExcelTests : IDisposable
     {
         private static readonly DateTime Day1 = new DateTime(2024, 3, 5, 9, 30, 15);
@@ -22,8 +26,9 @@ namespace SYDENOR.SmartSPC.Tests
 
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "OfficeExcelTests_" + Guid.NewGuid().ToString("N"));
 
-        public OfficeExcelTests()
+        public OfficeExcelTests(ServerFixture server)
         {
+            server.Login();
             Directory.CreateDirectory(_dir);
         }
 
@@ -151,6 +156,47 @@ namespace SYDENOR.SmartSPC.Tests
             }
         }
 
+        /// <summary>
+        /// 내보내기 of the SPC raw data screen: the grid as 검색 fills it, then a row deleted and a
+        /// cell edited, through RowModel.ToDataTable into Export.
+        /// </summary>
+        [Fact]
+        public void Export_WritesTheGridRowsWithoutDeletedOnes()
+        {
+            var columns = new ObservableCollection<ColumnModel>();
+            var rows = new ObservableCollection<RowModel>();
+            SPC.PostRawDataLoad("SHAFT-LEN", "CP-002", columns, rows);
+            RowModel deleted = rows[1];
+            rows.Remove(deleted);
+            rows[0]["X2"] = 1.5m;
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+
+            // Export ends by opening the file with Process.Start, which throws Win32Exception where
+            // no program opens .xlsx.
+            try
+            {
+                CloseDialogsWhile(() => OfficeExcel.Export("SHAFT-LEN", "CP-002", RowModel.ToDataTable(Defineds.SPC, columns, rows)), file);
+            }
+            catch (Win32Exception)
+            {
+            }
+
+            using (var book = new XLWorkbook(file))
+            {
+                IXLWorksheet sheet = book.Worksheet(1);
+                Assert.Equal(new[] { "번호", "제품명", "관리항목", "측정시각", "LOTNO", "검사일자", "X1", "X2", "X3", "X4", "X5" }, Texts(sheet.Row(1), 11));
+                Assert.Equal(rows.Count + 1, sheet.LastRowUsed().RowNumber());
+                for (int i = 0; i < rows.Count; i++)
+                {
+                    var expected = new[] { (i + 1).ToString(), "SHAFT-LEN", "CP-002", "", rows[i].LotNo, rows[i].DateOfInspection }.Concat(rows[i].Values.Select(s => s.ToString()));
+                    Assert.Equal(expected, Texts(sheet.Row(i + 2), 11));
+                }
+                Assert.Equal("1.5", sheet.Cell(2, 8).GetString());
+                Assert.DoesNotContain(deleted.LotNo, sheet.Column(5).CellsUsed().Select(s => s.GetString()));
+            }
+            File.Delete(file);
+        }
+
         [Fact]
         public void TemplateAndLogo_AreFoundByName()
         {
@@ -205,9 +251,9 @@ namespace SYDENOR.SmartSPC.Tests
         /// <summary>
         /// Runs action on this thread and closes every form that opens meanwhile by its OK or Save
         /// button (a modal dialog runs a message loop, in which the WinForms timer ticks); returns
-        /// how many.
+        /// how many. saveAs, when given, goes in the file name box of Export's save dialog.
         /// </summary>
-        private static int CloseDialogsWhile(Action action)
+        private static int CloseDialogsWhile(Action action, string saveAs = null)
         {
             int closed = 0;
             using (var timer = new Timer { Interval = 100 })
@@ -216,6 +262,8 @@ namespace SYDENOR.SmartSPC.Tests
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                     {
+                        if (saveAs != null)
+                            form.Controls.OfType<ComboBox>().Single(c => c.Text.StartsWith("SPC_Data_")).Text = saveAs;
                         form.AcceptButton.PerformClick();
                         closed++;
                     }

@@ -15,23 +15,19 @@ using Server = srv::SpcServer.Server;
 namespace SYDENOR.SmartSPC.Tests
 {
     /// <summary>
-    /// The server stand-in, started in-process on a free loopback port from its own copy of
-    /// seed.json, and the client logged in to it as admin (SPC.HOST_URL and the auth headers set).
+    /// The server stand-in, started in-process on a free loopback port from the seed.json beside
+    /// the tests, and the client logged in to it as admin (SPC.HOST_URL and the auth headers set).
     /// </summary>
     public sealed class ServerFixture : IDisposable
     {
         readonly Server _Server;
-        readonly string _SeedPath;
 
         public string HostUrl { get; }
 
         public ServerFixture()
         {
-            _SeedPath = Path.Combine(Path.GetTempPath(), "spc-seed-" + Guid.NewGuid().ToString("N") + ".json");
-            File.Copy(FindSeed(), _SeedPath);
-
             HostUrl = string.Format("http://127.0.0.1:{0}/", FreePort());
-            _Server = new Server(HostUrl, _SeedPath);
+            _Server = new Server(HostUrl, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json"));
             _Server.Start();
             Login();
         }
@@ -51,23 +47,6 @@ namespace SYDENOR.SmartSPC.Tests
         public void Dispose()
         {
             _Server.Stop();
-            File.Delete(_SeedPath);
-        }
-
-        static string FindSeed()
-        {
-            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json");
-            if (File.Exists(path))
-                return path;
-
-            // Not copied beside the tests: look for it in the source tree above.
-            for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                path = Path.Combine(dir.FullName, "stubs", "SpcServer", "seed.json");
-                if (File.Exists(path))
-                    return path;
-            }
-            throw new FileNotFoundException("seed.json of the server stand-in");
         }
 
         static int FreePort()

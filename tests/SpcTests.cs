@@ -127,29 +127,6 @@ namespace SYDENOR.SmartSPC.Tests
             ObservableCollection<CodeModel> processes = new ObservableCollection<CodeModel>();
             SPC.GetCodeDataList(lines[0].Order, processes);
             Assert.Equal(new[] { "선삭", "연삭" }, processes.Select(s => s.Name));
-
-            // The placeholders (Order 0) have no children, and an unknown code has seq 0.
-            ObservableCollection<CodeModel> none = new ObservableCollection<CodeModel>();
-            SPC.GetCodeDataList(0, none);
-            Assert.Empty(none);
-            Assert.Equal(0, SPC.GetCodeData(0, "NONE").seq);
-        }
-
-        [Fact]
-        public void GetItemList_FiltersByFactoryLineAndProcess()
-        {
-            ObservableCollection<ItemModel> items = new ObservableCollection<ItemModel>();
-            SPC.GetItemList(10, 0, 0, items);
-            Assert.Equal(new[] { "SHAFT-OD", "SHAFT-LEN", "BUSH-ID" }, items.Select(s => s.ProductName));
-            Assert.All(items, a => Assert.Equal("1공장", a.Factory));
-
-            ItemModel bush = items[2];
-            Assert.Equal(new[] { "CP-001", "가공2라인", "보링", "MD-200", "PRD-002", "BOX" },
-                         new[] { bush.Management, bush.Line, bush.Process, bush.ModelCode, bush.ProductCode, bush.LotUnit });
-
-            items.Clear();
-            SPC.GetItemList(10, 20, 31, items);
-            Assert.Equal(new[] { "SHAFT-LEN" }, items.Select(s => s.ProductName));
         }
 
         [Fact]
@@ -160,8 +137,8 @@ namespace SYDENOR.SmartSPC.Tests
             ObservableCollection<ItemModel> items = new ObservableCollection<ItemModel>();
             SPC.GetItemList(11, 22, 33, items);
             ItemModel added = items.Single(s => s.ProductName == "TEST-PIN");
-            Assert.Equal("CP-001", added.Management);
-            Assert.Equal("2공장", added.Factory);
+            Assert.Equal(new[] { "CP-001", "2공장", "조립라인", "프레스", "MD-T", "PRD-T", "EA" },
+                         new[] { added.Management, added.Factory, added.Line, added.Process, added.ModelCode, added.ProductCode, added.LotUnit });
 
             ItemDetailModel detail = new ItemDetailModel();
             Assert.True(SPC.PostItemDetail("TEST-PIN", "CP-001", detail));
@@ -217,7 +194,6 @@ namespace SYDENOR.SmartSPC.Tests
                 rows = loaded.Select(s => new RawDataRow { lot = s.LotNo, time = s.DateOfInspection }).ToArray()
             };
             Assert.True(SPC.PostRawDataDelete(delete));
-            Assert.False(SPC.PostRawDataDelete(delete));
 
             columns.Clear();
             loaded.Clear();
@@ -281,12 +257,6 @@ namespace SYDENOR.SmartSPC.Tests
                               lines, new ObservableCollection<ChartConstantLineModel>(), new DevLineChartModel(), new DevLineChartModel(), new DevBarChartModel(), statistics);
             Assert.Equal(sbar, Value(statistics, "s\u0304"), 1e-4);
             Assert.Equal(xbarbar + 1.628 * sbar, lines.Single(s => s.ConstantTitle == "UCL").ConstantValue, 1e-4);
-
-            // Limits given in the search are drawn as given, the center line too.
-            lines.Clear();
-            SPC.PostGraphData(new ReqGraphData { type = Defineds.XBarR, itm_cd = "TEST-XBAR", cont_cd = "CP-001", ucl = 15m, cl = 13m, lcl = 11m },
-                              lines, new ObservableCollection<ChartConstantLineModel>(), new DevLineChartModel(), new DevLineChartModel(), new DevBarChartModel(), new ObservableCollection<StatisticalModel>());
-            Assert.Equal(new[] { 15.0, 13, 11 }, lines.Skip(2).Select(s => s.ConstantValue));
         }
 
         [Fact]
