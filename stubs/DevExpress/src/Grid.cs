@@ -192,14 +192,19 @@ namespace DevExpress.Xpf.Grid
 
         /// <summary>
         /// Runs after the DataGrid has taken the change (a new ItemsSource comes as a Reset). The
-        /// columns were made without knowing the row type; the first rows tell it.
+        /// columns were made without knowing the row type; the first rows tell it. The first row is
+        /// selected once the current changes are done, so that a SelectedItem binding attached
+        /// after the rows (as when the view opens) hears of it.
         /// </summary>
         private void OnRowsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             if (_rowProperties == null)
                 InvalidateColumns();
-            if (_grid.SelectedItems.Count == 0 && !_grid.Items.IsEmpty)
-                _grid.SelectedIndex = 0;
+            Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() =>
+            {
+                if (_grid.SelectedItems.Count == 0 && !_grid.Items.IsEmpty)
+                    _grid.SelectedIndex = 0;
+            }));
         }
 
         /// <summary>
