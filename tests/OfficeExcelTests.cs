@@ -47,9 +47,12 @@ namespace SYDENOR.SmartSPC.Tests
                 new object[] { null, Day2, 1, 2, 3 },
                 new object[] { "L-004", Day2, 1, 2, 3 });
             var table = new DataTable();
+            int dialogs;
 
-            // maxDataX 4 is the last sheet column read: X4 is left out.
-            int dialogs = CloseDialogsWhile(() => Assert.True(OfficeExcel.Import(file, table, 4)));
+            // maxDataX 4 is the last sheet column read: X4 is left out. The sheet stays open for
+            // writing in another program meanwhile.
+            using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+                dialogs = CloseDialogsWhile(() => Assert.True(OfficeExcel.Import(file, table, 4)));
 
             Assert.Equal(0, dialogs);
             Assert.Equal(new[] { "선택", "번호", "결과", "LOTNO", "검사일자", "X1", "X2", "X3" }, ColumnNames(table));
@@ -68,7 +71,8 @@ namespace SYDENOR.SmartSPC.Tests
                 new object[] { "K-02", Day2, 97.5, null });
             var table = new DataTable();
 
-            Assert.True(OfficeExcel.KPI_Import(file, table, 10));
+            using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+                CloseDialogsWhile(() => Assert.True(OfficeExcel.KPI_Import(file, table, 10)));
 
             Assert.Equal(new[] { "선택", "번호", "LOTNO", "검사일자", "목표", "대상수량" }, ColumnNames(table));
             Assert.Equal(2, table.Rows.Count);
@@ -219,6 +223,9 @@ namespace SYDENOR.SmartSPC.Tests
             }
 
             string file = Directory.GetFiles(Path.GetTempPath(), Path.GetFileName(header) + "_*").Single();
+            // One workbook: a single zip end record, not the template's followed by the copy's.
+            byte[] bytes = File.ReadAllBytes(file);
+            Assert.Single(Enumerable.Range(0, bytes.Length - 3), i => BitConverter.ToInt32(bytes, i) == 0x06054B50);
             using (var book = new XLWorkbook(file))
             {
                 Assert.Equal(new[] { "통계항목", "값" }, Texts(book.Worksheet(1).Row(1), 2));

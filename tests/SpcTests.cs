@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Linq;
+using System.Net;
 using SYDENOR.SmartSPC;
 using SYDENOR.SmartSPC.Common;
 using SYDENOR.SmartSPC.Models;
@@ -366,6 +367,16 @@ namespace SYDENOR.SmartSPC.Tests
         {
             SPC.HOST_URL = _Server.HostUrl.TrimEnd('/');
             Assert.Equal(1, SPC.GetCodeData(0, "FAC").seq);
+        }
+
+        [Fact]
+        public void HttpsRequests_ShareOneCertificateCheck()
+        {
+            string url = _Server.HostUrl.Replace("http://", "https://") + "api/code/list";
+            RestService.Message(url, "GET");
+            RestService.Message(url, "GET");
+
+            Assert.Single(ServicePointManager.ServerCertificateValidationCallback.GetInvocationList());
         }
 
         [Fact]

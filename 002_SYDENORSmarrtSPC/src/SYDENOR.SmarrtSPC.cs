@@ -253,10 +253,10 @@ namespace SYDENOR.SmarrtSPC
                 try
                 {
                     var response = GetResponse(url, "GET", string.Empty);
-                    // A zero-length reply gives Stream.Null instead of null, so callers can tell
-                    // "empty" from "failed". Any other length, including unknown (-1), returns the
-                    // live response stream, and the caller must dispose it.
-                    if (response.ContentLength == 0) { return Stream.Null; }
+                    // A zero-length reply is closed and gives Stream.Null instead of null, so callers
+                    // can tell "empty" from "failed". Any other length, including unknown (-1),
+                    // returns the live response stream, and the caller must dispose it.
+                    if (response.ContentLength == 0) { response.Close(); return Stream.Null; }
                     return response.GetResponseStream();
                 }
                 catch (Exception)
@@ -334,10 +334,11 @@ namespace SYDENOR.SmarrtSPC
                     if (UrlHelper.IsHttps)
                     {
                         ServicePointManager.CheckCertificateRevocationList = false;
-                        // This callback is registered on ServicePointManager, so it applies
-                        // process-wide to every HTTPS request, not just this one. It accepts a
-                        // server certificate only when there are no SSL policy errors.
-                        ServicePointManager.ServerCertificateValidationCallback += (sender, certificate, chain, errors) => { return errors == SslPolicyErrors.None; };
+                        // This callback is set on ServicePointManager, so it applies process-wide to
+                        // every HTTPS request, not just this one; each request sets the same one
+                        // again. It accepts a server certificate only when there are no SSL
+                        // policy errors.
+                        ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => { return errors == SslPolicyErrors.None; };
 
                         httpRequest.PreAuthenticate = true;
                         httpRequest.AllowAutoRedirect = true;

@@ -23,12 +23,10 @@ namespace SYDENOR.SmarrtSPC.Utilities
             dt.Columns.Clear();
             try
             {
-                var wb = new Workbook();
-
-                // This FileStream overload asks for read/write access with read-only sharing. A
-                // file held open by another program therefore raises IOException and gets the
-                // first message below.
-                using (var s = new FileStream(filename, FileMode.Open))
+                // The file is opened for reading only, sharing read and write, so a read-only file
+                // or one held open by another program still imports.
+                using (var wb = new Workbook())
+                using (var s = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     wb.LoadDocument(s, DocumentFormat.Xlsx);
 
@@ -111,9 +109,8 @@ namespace SYDENOR.SmarrtSPC.Utilities
             dt.Columns.Clear();
             try
             {
-                var wb = new Workbook();
-
-                using (var s = new FileStream(filename, FileMode.Open))
+                using (var wb = new Workbook())
+                using (var s = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     wb.LoadDocument(s, DocumentFormat.Xlsx);
 
@@ -286,9 +283,9 @@ namespace SYDENOR.SmarrtSPC.Utilities
         /// </summary>
         public static bool Export(string ProductName, string Management, DataTable dt)
         {
-            string fileName = string.Format("SPC_Data_{0}", DateTime.Now.ToString("yyyyMMdd_hhmmss"));
-            // The writer below always produces xlsx content, whatever extension the user picks.
-            string filename = GetSaveFileName("Excel File (*.xlsx)|*.xlsx|Excel File 97~2003 (*.xls)|*.xls|All Files (*.*)|*.*", fileName);
+            string fileName = string.Format("SPC_Data_{0}", DateTime.Now.ToString("yyyyMMdd_HHmmss"));
+            // The writer below always produces xlsx content, so no older format is offered.
+            string filename = GetSaveFileName("Excel File (*.xlsx)|*.xlsx|All Files (*.*)|*.*", fileName);
 
             if (string.IsNullOrEmpty(filename))
                 return false;
@@ -440,14 +437,15 @@ namespace SYDENOR.SmarrtSPC.Utilities
         /// </summary>
         public static string GetSaveFileName(string filter, string defaultName)
         {
-            var diag = new SaveFileDialog();
+            using (var diag = new SaveFileDialog())
+            {
+                diag.Filter = filter;
+                diag.FileName = defaultName;
+                if (diag.ShowDialog() != DialogResult.OK)
+                    return null;
 
-            diag.Filter = filter;
-            diag.FileName = defaultName;
-            if (diag.ShowDialog() != DialogResult.OK)
-                return null;
-
-            return diag.FileName;
+                return diag.FileName;
+            }
         }
 
         /// <summary>
@@ -493,8 +491,8 @@ namespace SYDENOR.SmarrtSPC.Utilities
         /// </summary>
         public static bool AbnormalityDataExport(DataTable dt)
         {
-            string fileName = string.Format("이상현황_{0}", DateTime.Now.ToString("yyyyMMdd_hhmmss"));
-            string filename = GetSaveFileName("Excel File (*.xlsx)|*.xlsx|Excel File 97~2003 (*.xls)|*.xls", fileName);
+            string fileName = string.Format("이상현황_{0}", DateTime.Now.ToString("yyyyMMdd_HHmmss"));
+            string filename = GetSaveFileName("Excel File (*.xlsx)|*.xlsx", fileName);
 
             if (string.IsNullOrEmpty(filename))
                 return false;
@@ -685,7 +683,7 @@ namespace SYDENOR.SmarrtSPC.Utilities
         /// </summary>
         public static bool ExcelExportUsingTemplate(string template, string fileHeader, DataTable dt)
         {
-            string filename = GetSaveFileName("Excel File (*.xlsx)|*.xlsx|Excel File 97~2003 (*.xls)|*.xls", string.Format("{0}_{1}", fileHeader, DateTime.Now.ToString("yyyyMMdd_hhmmss")));
+            string filename = GetSaveFileName("Excel File (*.xlsx)|*.xlsx", string.Format("{0}_{1}", fileHeader, DateTime.Now.ToString("yyyyMMdd_HHmmss")));
 
             if (string.IsNullOrEmpty(filename))
             {
@@ -721,7 +719,10 @@ namespace SYDENOR.SmarrtSPC.Utilities
                         }
 
 
-                        // Saves back through the same stream the workbook was loaded from.
+                        // Saves back through the same stream the workbook was loaded from, emptied
+                        // first so the workbook replaces the copied template instead of following it.
+                        s.Position = 0;
+                        s.SetLength(0);
                         wb.SaveDocument(s, DocumentFormat.Xlsx);
                     }
                 }

@@ -316,11 +316,10 @@ namespace SYDENOR.SmartSPC.Views
         {
             IsWaiting = true;
 
-            // The file name uses the numeric KPI type and a 12-hour "hh" timestamp, e.g.
-            // "SPC_1_A_B_20240301_031502". Because there is no AM/PM marker, morning and afternoon
-            // exports can share a timestamp.
-            string fileName = string.Format("SPC_{0}_{1}_{2}_{3}", GetKPIType(), Filter.SelectedProduct.CodeName, Filter.SelectedManagement.CodeName, DateTime.Now.ToString("yyyyMMdd_hhmmss"));
-            var fileSave = OfficeExcel.GetSaveFileName("Excel File (*.xlsx)|*.xlsx|Excel File 97~2003 (*.xls)|*.xls", fileName);
+            // The file name uses the numeric KPI type and a 24-hour "HH" timestamp, e.g.
+            // "SPC_1_A_B_20240301_151502".
+            string fileName = string.Format("SPC_{0}_{1}_{2}_{3}", GetKPIType(), Filter.SelectedProduct.CodeName, Filter.SelectedManagement.CodeName, DateTime.Now.ToString("yyyyMMdd_HHmmss"));
+            var fileSave = OfficeExcel.GetSaveFileName("Excel File (*.xlsx)|*.xlsx", fileName);
             
             // A null or empty path means the save dialog was cancelled. The wait flag is still
             // cleared before returning.

@@ -34,19 +34,13 @@ namespace DevExpress.Spreadsheet
         }
 
         /// <summary>
-        /// Replaces the content of a seekable stream (the one loaded from, say) with the workbook;
-        /// other streams get it written at their position.
+        /// Writes the workbook at the stream's current position.
         /// </summary>
         public void SaveDocument(Stream stream, DocumentFormat format)
         {
             var buffer = new MemoryStream();
             _book.SaveAs(buffer);
 
-            if (stream.CanSeek)
-            {
-                stream.Position = 0;
-                stream.SetLength(0);
-            }
             buffer.WriteTo(stream);
             stream.Flush();
         }
