@@ -197,6 +197,8 @@ namespace SYDENOR.SmartSPC.Controls
             this.HorizontalAlignment = HorizontalAlignment.Left;
             this.VerticalAlignment = VerticalAlignment.Center;            
             this.EditValue = DateTime.Now;
+            // The committed value starts as the working one, so the first popup opening keeps it.
+            this.EditDateTime = (DateTime)this.EditValue;
             // A NaN width lets the editor size to its content.
             this.Width = double.NaN;            
             this.ShowToday = true;                      

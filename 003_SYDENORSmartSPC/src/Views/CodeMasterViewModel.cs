@@ -69,9 +69,9 @@ namespace SYDENOR.SmartSPC.Views
                 // Process stays disabled until a line is chosen; the SelectedLine setter below may
                 // turn it back on.
                 IsEnabledProcess = false;
-                // LineCodes must hold at least one entry after loading, or indexing [0] throws;
-                // that selection cascades the reload into processes.
-                SelectedLine = LineCodes[0];
+                // The first line, if any, is selected; that selection cascades the reload into
+                // processes. An empty list gives null, which SelectedLine ignores.
+                SelectedLine = LineCodes.FirstOrDefault();
             }
         }
 
@@ -98,9 +98,8 @@ namespace SYDENOR.SmartSPC.Views
                     IsEnabledProcess = true;
                     SPC.GetCodeDataList(_SelectedLine.Order, ProcessCodes);
                 }
-                // Same rule as for lines: ProcessCodes needs at least one entry here or indexing
-                // [0] throws.
-                SelectedProcess = ProcessCodes[0];
+                // Same rule as for lines: the first process, or null when the list is empty.
+                SelectedProcess = ProcessCodes.FirstOrDefault();
             }
         }
 

@@ -244,9 +244,9 @@ namespace SYDENOR.SmartSPC.Views
         private int GetKPIType()
         {
 
-            // The numeric KPI codes are 0 for incoming, 1 for in-process, 2 for outgoing and 3 for
-            // overall KPI. Any other menu, including KPI_CapabilityIndex, falls through to 0, the
-            // same as incoming.
+            // The numeric KPI codes are 0 for incoming, 1 for in-process, 2 for outgoing, 3 for
+            // overall KPI and 4 for capability index. Any other menu falls through to 0, the same
+            // as incoming.
             var kpiType = 0;
 
             switch (ThisMenu)
@@ -259,6 +259,9 @@ namespace SYDENOR.SmartSPC.Views
                     break;
                 case MenuType.KPI_Outcome:
                     kpiType = 2;
+                    break;
+                case MenuType.KPI_CapabilityIndex:
+                    kpiType = 4;
                     break;
                 case MenuType.KPI_KPI:
                     kpiType = 3;

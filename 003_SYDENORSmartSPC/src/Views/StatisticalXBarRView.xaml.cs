@@ -29,9 +29,6 @@ namespace SYDENOR.SmartSPC.Views
 
         private void Dispose()
         {
-            this.Loaded -= StatisticalXBarRView_Loaded;
-            this.Unloaded -= StatisticalXBarRView_Unloaded;
-
             // The Filter event is unhooked through the current DataContext. If the DataContext
             // changed after loading, the handler added at load stays attached to the old filter.
             var viewModel = this.DataContext as BaseViewModel;
