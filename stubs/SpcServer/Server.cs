@@ -154,7 +154,7 @@ namespace SpcServer
         }
 
         CodeData[] CodeList(CodeData r) =>
-            r.seq == 0 ? new CodeData[0] : _Store.codes.Where(c => c.parent == r.seq).OrderBy(c => c.seq).Select(c => new CodeData { seq = c.seq, code = c.code, name = c.name }).ToArray();
+            _Store.codes.Where(c => c.parent == r.seq).OrderBy(c => c.seq).Select(c => new CodeData { seq = c.seq, code = c.code, name = c.name }).ToArray();
 
         ItemData[] ItemList(ItemDataAppend r) => _Store.items
             .Where(i => (r.fac_seq == 0 || i.fac_seq == r.fac_seq) && (r.ln_seq == 0 || i.ln_seq == r.ln_seq) && (r.mp_seq == 0 || i.mp_seq == r.mp_seq))

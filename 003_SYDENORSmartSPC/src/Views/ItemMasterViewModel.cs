@@ -75,13 +75,14 @@ namespace SYDENOR.SmartSPC.Views
             set
             {
                 this.SetValue(ref _SelectedFactories, value);
-                // Rebuilds the line list each time, with a "라인" placeholder of order 0 first. A
-                // factory whose Order is -1 disables the line picker and skips the item refresh.
+                // Rebuilds the line list each time, with a "라인" placeholder of order 0 first. The
+                // "공장" placeholder (Order 0), or a factory whose Order is -1, disables the line
+                // picker and skips the item refresh.
                 LineCodes.Clear();
                 LineCodes.Add(new CodeModel("", "라인", 0));
                 // value is dereferenced without a null check, unlike in the line and process
                 // setters.
-                if (value.Order == -1)
+                if (value.Order <= 0)
                 {
                     IsEnabledLine = false;
                 }
@@ -119,9 +120,9 @@ namespace SYDENOR.SmartSPC.Views
                 this.SetValue(ref _SelectedLine, value);
                 ProcessCodes.Clear();
                 // Same pattern as the line list: a "공정" placeholder of order 0 first, then the
-                // children of the selected line's Order.
+                // children of the selected line's Order; the "라인" placeholder disables it.
                 ProcessCodes.Add(new CodeModel("", "공정", 0));
-                if (value.Order == -1)
+                if (value.Order <= 0)
                 {
                     IsEnabledProcess = false;
                 }
