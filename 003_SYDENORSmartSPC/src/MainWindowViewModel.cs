@@ -184,17 +184,19 @@ namespace SYDENOR.SmartSPC
             {
                 MainMenus.Clear();
 
-                // Each Bitmap is wrapped from a resource and converted to an image; the same
-                // bitmap is reused for all items until it is replaced.
-                Bitmap bitMap = new Bitmap(Resources.ico_setting);
+                // Each Bitmap is read from a resource (a new one on every read) and converted to an
+                // image; the same bitmap is reused for all items until it is disposed and replaced.
+                Bitmap bitMap = Resources.ico_setting;
                 MenuItem dataMenu = new MenuItem("기준정보 관리", MenuType.Data, null, CommandMenu, ImageConverter.BitMapToBitmapImage(bitMap), true);
                 dataMenu.Children.Add(new MenuItem("품목 마스터", MenuType.Item, dataMenu, CommandMenu, null, true));
                 MainMenus.Add(dataMenu);
 
-                bitMap = new Bitmap(Resources.ico_data);
+                bitMap.Dispose();
+                bitMap = Resources.ico_data;
                 MenuItem spcMenu = new MenuItem("SPC", MenuType.SPC, null, CommandMenu, ImageConverter.BitMapToBitmapImage(bitMap), false);
 
-                bitMap = new Bitmap(Resources.folder_closed);
+                bitMap.Dispose();
+                bitMap = Resources.folder_closed;
                 MenuItem spcDataInputMenu = new MenuItem("원시 데이터 입력", MenuType.SPC_RawDataInput, spcMenu, CommandMenu, ImageConverter.BitMapToBitmapImage(bitMap), false);
                 spcMenu.Children.Add(spcDataInputMenu);
                 MenuItem spcSummaryMenu = new MenuItem("통계해석", MenuType.SPC_Summary, spcMenu, CommandMenu, ImageConverter.BitMapToBitmapImage(bitMap), false);
@@ -203,10 +205,12 @@ namespace SYDENOR.SmartSPC
                 spcMenu.Children.Add(spcSummaryMenu);
                 MainMenus.Add(spcMenu);
 
-                bitMap = new Bitmap(Resources.ico_data);
+                bitMap.Dispose();
+                bitMap = Resources.ico_data;
                 MenuItem kpiMenu = new MenuItem("KPI", MenuType.KPI, null, CommandMenu, ImageConverter.BitMapToBitmapImage(bitMap), false);
 
-                bitMap = new Bitmap(Resources.folder_closed);
+                bitMap.Dispose();
+                bitMap = Resources.folder_closed;
                 MenuItem kpiDataInputMenu = new MenuItem("원시 데이터 입력", MenuType.KPI_RawDataInput, kpiMenu, CommandMenu, ImageConverter.BitMapToBitmapImage(bitMap), false);
                 kpiMenu.Children.Add(kpiDataInputMenu);
                 MenuItem kpiSummaryMenu = new MenuItem("통계해석", MenuType.KPI_Summary, kpiMenu, CommandMenu, ImageConverter.BitMapToBitmapImage(bitMap), false);
@@ -219,8 +223,10 @@ namespace SYDENOR.SmartSPC
                 kpiMenu.Children.Add(kpiSummaryMenu);
                 MainMenus.Add(kpiMenu);
 
-                bitMap = new Bitmap(Resources.ico_data);
+                bitMap.Dispose();
+                bitMap = Resources.ico_data;
                 MainMenus.Add(new MenuItem("이상현황 레포팅", MenuType.Heterology, null, CommandMenu, ImageConverter.BitMapToBitmapImage(bitMap), false));
+                bitMap.Dispose();
             }
             catch (Exception ex)
             {
@@ -236,9 +242,9 @@ namespace SYDENOR.SmartSPC
 
             MenuType type = menu.MenuType;
 
-            // Clears selection only two levels below the top menus. Top-level items and any deeper
-            // leaves keep their IsSelected state.
-            foreach (MenuItem item in MainMenus.SelectMany(s => s.Children).SelectMany(s => s.Children))
+            // Clears selection on the two levels below the top menus. Top-level items keep their
+            // IsSelected state.
+            foreach (MenuItem item in MainMenus.SelectMany(s => s.Children).SelectMany(s => s.Children.Prepend(s)))
                 item.IsSelected = false;
 
             menu.IsSelected = true;
@@ -266,7 +272,7 @@ namespace SYDENOR.SmartSPC
             {
                 // The previous screen is disposed before it is replaced, so it is never shown
                 // twice. An exception while creating the new one leaves CurrentViewModel null and
-                // Title unchanged.
+                // Title unchanged, and is shown to the user.
                 CurrentViewModel?.Dispose();
                 CurrentViewModel = null;
 
@@ -343,12 +349,15 @@ namespace SYDENOR.SmartSPC
             catch (Exception ex)
             {
                 Console.WriteLine(ex.ToString());
+                MessageBox.Show(string.Format("화면을 여는중 오류가 발생하였습니다.\n : {0}", ex.Message));
             }
         }
 
         private void OnLogout(object obj)
         {
             LogoImage = null;
+            // The next login adds the tick handler again.
+            timer.Tick -= timer_Tick;
 
             LoginContent.Clear();
             // Reloads the ID and host from the file, so the login form is filled again after
@@ -408,8 +417,8 @@ namespace SYDENOR.SmartSPC
                 LoginContent.IsShow = Visibility.Collapsed;
 
                 timer.Interval = TimeSpan.FromMilliseconds(1000);
-                // The handler is added on every successful login and never removed, so after a
-                // logout and a new login it runs once per login on each tick.
+                // The handler is added on every successful login and removed at logout, so it runs
+                // once on each tick.
                 timer.Tick += timer_Tick;
                 timer.Start();
             }

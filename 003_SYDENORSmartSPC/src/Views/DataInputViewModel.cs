@@ -275,9 +275,9 @@ namespace SYDENOR.SmartSPC.Views
         }
 
         /// <summary>
-        /// Removes the checked rows from the grid first, and then, only if data is saveable and the
-        /// save check passes, asks the server to delete them by lot and time. If the user declines
-        /// the confirmation inside VerifySaveData, the rows are already gone from the grid.
+        /// Only if data is saveable and the save check passes, asks the server to delete the checked
+        /// rows by lot and time and then removes them from the grid. If the user declines the
+        /// confirmation inside VerifySaveData, the rows stay in the grid and on the server.
         /// </summary>
         void OnDelete(object obj)
         {
@@ -285,8 +285,8 @@ namespace SYDENOR.SmartSPC.Views
             {
                 try
                 {
-                    // ToList takes a snapshot, so removing items from Rows inside the loop does
-                    // not disturb the enumeration.
+                    // ToList takes a snapshot, so the rows can be removed from Rows after the
+                    // server delete.
                     var delDatas = Rows.Where(w => w.IsSelected).ToList();
 
                     int index = 0;
@@ -295,11 +295,9 @@ namespace SYDENOR.SmartSPC.Views
                     {
                         rows[index] = new RawDataRow();
                         // DateTime.Parse throws on an empty or unparsable inspection date. The
-                        // catch then reports the error, and rows removed before that point stay
-                        // removed.
+                        // catch then reports the error, and no row is removed.
                         rows[index].time = DateTime.Parse(item.DateOfInspection).ToString("yyyy-MM-dd HH:mm:ss");
                         rows[index++].lot = item.LotNo.ToString();
-                        Rows.Remove(item);
                     }
 
                     if (IsEnabledSave && index > 0 && VerifySaveData())
@@ -313,12 +311,17 @@ namespace SYDENOR.SmartSPC.Views
                         info.col_size = (byte)5;
                         raw.info = info;
                         raw.rows = rows;
-                        SPC.PostRawDataDelete(raw);
+                        // False when the server did not answer or did not hold every row (rows
+                        // imported but never saved); the rows leave the grid either way.
+                        if (!SPC.PostRawDataDelete(raw))
+                            MessageBox.Show("서버에서 삭제하지 못한 데이터가 있습니다.");
+                        foreach (var item in delDatas) Rows.Remove(item);
                         IsWaiting = false;
                     }
                 }
                 catch (Exception ex)
                 { 
+                    IsWaiting = false;
                     MessageBox.Show(string.Format("데이터를 삭제하는중 오류가 발생하였습니다.\n : {0}", ex.Message));
                 }
                 // Raised whether the delete succeeded or not, so that views bound to RawDataTable

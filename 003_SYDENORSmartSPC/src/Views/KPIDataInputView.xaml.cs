@@ -50,6 +50,7 @@ namespace SYDENOR.SmartSPC.Views
             }
             catch (Exception ex)
             {
+                Common.MessageBox.Show(string.Format("선택을 변경하는중 오류가 발생하였습니다.\n : {0}", ex.Message));
             }
         }
     }
