@@ -1,5 +1,5 @@
 // Stand-in for DevExpress (not to be had from any registry): the internal chart helpers that
-// the 001 chart classes (AutomaticScaleBreak, LegendTitle) call.
+// the DevExpress.Xpf.Charts chart classes (AutomaticScaleBreak, LegendTitle) call.
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,5 +1,6 @@
-// Stand-in for DevExpress (not to be had from any registry). The program and the 001 chart
-// files name these namespaces only in using directives; one empty type makes each exist.
+// Stand-in for DevExpress (not to be had from any registry). The program and the chart files in
+// DevExpress.Xpf.Charts name these namespaces only in using directives; one empty type makes each
+// exist.
 
 namespace DevExpress.Xpf.Core
 {
