@@ -94,12 +94,12 @@ namespace SYDENOR.SmartSPC.Tests
 
         static RowModel SpcRow(int no, string lot, string time, params object[] values)
         {
-            return new RowModel(1, new object[] { false, no, "", lot, time }.Concat(values).ToArray(), false);
+            return new RowModel(Defineds.SPC, new object[] { false, no, "", lot, time }.Concat(values).ToArray(), false);
         }
 
         static RowModel KpiRow(int no, string lot, string time, params decimal[] values)
         {
-            return new RowModel(2, new object[] { false, no, lot, time }.Concat(values.Cast<object>()).ToArray(), false);
+            return new RowModel(Defineds.KPI, new object[] { false, no, lot, time }.Concat(values.Cast<object>()).ToArray(), false);
         }
 
         static void SaveSpcRows(string item, params RowModel[] rows)

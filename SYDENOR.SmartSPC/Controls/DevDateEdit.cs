@@ -176,8 +176,8 @@ namespace SYDENOR.SmartSPC.Controls
             else
             {
                 base.MaskType = MaskType.DateTime;  
-                base.Mask = "yyyy-MM-dd HH:mm:ss";
-                base.DisplayFormatString = "yyyy-MM-dd HH:mm:ss";
+                base.Mask = Defineds.DATETIME_FORMAT;
+                base.DisplayFormatString = Defineds.DATETIME_FORMAT;
             }
         }
 
@@ -211,8 +211,8 @@ namespace SYDENOR.SmartSPC.Controls
             // These repeat the Visible branch of OnTimeVisibilityChanged, because the default
             // Visible value never raises that callback.
             this.MaskType = MaskType.DateTime;
-            this.Mask = "yyyy-MM-dd HH:mm:ss";
-            this.DisplayFormatString = "yyyy-MM-dd HH:mm:ss";
+            this.Mask = Defineds.DATETIME_FORMAT;
+            this.DisplayFormatString = Defineds.DATETIME_FORMAT;
 
             CellDoubleClick = new RelayCommand(new Action<object>(OnCellDoubleClick));
         }

@@ -150,7 +150,7 @@ namespace SYDENOR.SmartSPC.Views
                 string name = string.Format("X{0}", i);
                 Columns.Add(new ColumnModel(name, name, SYDENOR.SmartSPC.Common.ColumnType.Default, 5 + i));
             }
-            for (int i = 1; i < 10; i++) Rows.Add(new RowModel(1, i));
+            for (int i = 1; i < 10; i++) Rows.Add(new RowModel(Defineds.SPC, i));
         }
         #endregion
         #endregion
@@ -194,7 +194,7 @@ namespace SYDENOR.SmartSPC.Views
         /// <summary>
         /// Imports an Excel sheet into a new RawDataTable and rebuilds the columns and rows from
         /// it. The third Import argument is SampleCount + 1 when a sample count is set, otherwise
-        /// 27; for example, SampleCount 5 passes 6.
+        /// SPC_MAXDATA; for example, SampleCount 5 passes 6.
         /// </summary>
         void OnLoad(object obj)
         {
@@ -212,7 +212,7 @@ namespace SYDENOR.SmartSPC.Views
                 IsEnabledSave = false;
                 RawDataTable = new DataTable();
                 Rows.Clear();
-                if (OfficeExcel.Import(dlg.FileName, RawDataTable, Filter.SampleCount > 0 ? Filter.SampleCount + 1 : 27))
+                if (OfficeExcel.Import(dlg.FileName, RawDataTable, Filter.SampleCount > 0 ? Filter.SampleCount + 1 : Defineds.SPC_MAXDATA))
                 {
                     Columns.Clear();
                     int Ctype = 1;
@@ -243,7 +243,7 @@ namespace SYDENOR.SmartSPC.Views
                     if (RawDataTable.Rows.Count > 0) IsEnabledSave = true;
                     foreach (DataRow item in RawDataTable.Rows)
                     {
-                        Rows.Add(new RowModel(1, item.ItemArray, false));
+                        Rows.Add(new RowModel(Defineds.SPC, item.ItemArray, false));
                     }
                 }
             }
@@ -281,7 +281,7 @@ namespace SYDENOR.SmartSPC.Views
         /// </summary>
         void OnDelete(object obj)
         {
-            if (MessageBox.Show("선택하신 데이터를 삭제하시겠습니까?", "smartSPC", System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Warning) == MessageBoxResult.Yes)
+            if (MessageBox.Show("선택하신 데이터를 삭제하시겠습니까?", Defineds.APP_NAME, System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Warning) == MessageBoxResult.Yes)
             {
                 try
                 {
@@ -296,7 +296,7 @@ namespace SYDENOR.SmartSPC.Views
                         rows[index] = new RawDataRow();
                         // DateTime.Parse throws on an empty or unparsable inspection date. The
                         // catch then reports the error, and no row is removed.
-                        rows[index].time = DateTime.Parse(item.DateOfInspection).ToString("yyyy-MM-dd HH:mm:ss");
+                        rows[index].time = DateTime.Parse(item.DateOfInspection).ToString(Defineds.DATETIME_FORMAT);
                         rows[index++].lot = item.LotNo.ToString();
                     }
 
@@ -371,7 +371,7 @@ namespace SYDENOR.SmartSPC.Views
             }
 
             if (MessageBox.Show(string.Format("선택하신 품목({0},{1})으로 데이터를 저장하시겠습니까?", Filter.SelectedProduct.CodeName, Filter.SelectedManagement.CodeName), 
-                                "smartSPC", System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Warning) == MessageBoxResult.Yes)
+                                Defineds.APP_NAME, System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Warning) == MessageBoxResult.Yes)
             { return true;} else { return false; }
         }
         #endregion

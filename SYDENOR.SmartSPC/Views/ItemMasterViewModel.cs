@@ -277,7 +277,7 @@ namespace SYDENOR.SmartSPC.Views
 
         private void OnDeleted(object obj)
         {
-            if (Common.MessageBox.Show(string.Format("선택하신 품목({0},{1})을 삭제하시겠습니까?", SelectedItem.ProductName, SelectedItem.Management), "smartSPC", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
+            if (Common.MessageBox.Show(string.Format("선택하신 품목({0},{1})을 삭제하시겠습니까?", SelectedItem.ProductName, SelectedItem.Management), Defineds.APP_NAME, MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
             {
                 // Items are keyed by product name and management value together. The list is
                 // reloaded after deleting rather than edited in place.

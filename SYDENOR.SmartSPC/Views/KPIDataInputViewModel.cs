@@ -147,7 +147,7 @@ namespace SYDENOR.SmartSPC.Views
             // Nine empty rows, numbered 1 to 9, are shown before any data is loaded.
             for (int i = 1; i < 10; i++)
             {
-                Rows.Add(new RowModel(2, i));
+                Rows.Add(new RowModel(Defineds.KPI, i));
             }
         }
 
@@ -205,7 +205,7 @@ namespace SYDENOR.SmartSPC.Views
                 Rows.Clear();
                 // KPI_Import fills RawDataTable from the file; the grid columns are rebuilt only
                 // when it returns true.
-                if (OfficeExcel.KPI_Import(dlg.FileName, RawDataTable,15))
+                if (OfficeExcel.KPI_Import(dlg.FileName, RawDataTable, Defineds.KPI_MAXDATA))
                 {
                     Columns.Clear();
                     int fixedStartIndex = 1;
@@ -238,7 +238,7 @@ namespace SYDENOR.SmartSPC.Views
                     {
                         // Rows are copied from the DataTable here, so later changes to
                         // RawDataTable do not change Rows.
-                        Rows.Add(new RowModel(2, item.ItemArray, false));
+                        Rows.Add(new RowModel(Defineds.KPI, item.ItemArray, false));
                     }
                 }
             }
@@ -264,7 +264,7 @@ namespace SYDENOR.SmartSPC.Views
 
         private void OnDelete(object obj)
         {
-            if (MessageBox.Show("선택하신 데이터를 삭제하시겠습니까?", "smartSPC", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
+            if (MessageBox.Show("선택하신 데이터를 삭제하시겠습니까?", Defineds.APP_NAME, MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
             {
                 try
                 {
@@ -341,12 +341,12 @@ namespace SYDENOR.SmartSPC.Views
             // Four leading grid columns are left out of the count; the rest must be 2 to 15, e.g.
             // 17 columns give 13 and pass.
             var _defectCount = Columns.Count - 4;
-            if (_defectCount < 2 || _defectCount > 15)
+            if (_defectCount < Defineds.MIN_DATA || _defectCount > Defineds.KPI_MAXDATA)
             {
                 MessageBox.Show("측정 항목은 LotNo, 검사일자, 목표, 대상수량, A~K, 망대/망소만 유효합니다.");
                 return false;
             }
-            MessageBoxResult result = MessageBox.Show(string.Format("선택하신 품목({0}, {1})으로 데이터를 서버에 반영하시겠습니까?", Filter.SelectedProduct.CodeName, Filter.SelectedManagement.CodeName), "smartSPC", MessageBoxButton.YesNo, MessageBoxImage.Warning);
+            MessageBoxResult result = MessageBox.Show(string.Format("선택하신 품목({0}, {1})으로 데이터를 서버에 반영하시겠습니까?", Filter.SelectedProduct.CodeName, Filter.SelectedManagement.CodeName), Defineds.APP_NAME, MessageBoxButton.YesNo, MessageBoxImage.Warning);
             if (result == MessageBoxResult.Yes)
             {
                 return true;

@@ -101,9 +101,9 @@ namespace SYDENOR.SmartSPC.Views
                 LineChartData2.DataClear();
                 BarChartData.DataClear();
 
-                // The final argument "1" selects the X-bar/R calculation; the X-bar/S screen
-                // passes "2".
-                SPC.PostGraphData(Filter, ConstantLines, ConstantLinesResult, LineChartData, LineChartData2, BarChartData, StatisticalList, "1");
+                // The final argument Defineds.XBarR selects the X-bar/R calculation; the X-bar/S
+                // screen passes Defineds.XBars.
+                SPC.PostGraphData(Filter, ConstantLines, ConstantLinesResult, LineChartData, LineChartData2, BarChartData, StatisticalList, Defineds.XBarR);
                 // Handlers are attached after every successful search; whether repeated calls add
                 // duplicates depends on AddCheckedChangedEvent.
                 Filter.AddCheckedChangedEvent();

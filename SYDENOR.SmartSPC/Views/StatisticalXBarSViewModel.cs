@@ -81,9 +81,9 @@ namespace SYDENOR.SmartSPC.Views
                 LineChartData2.DataClear();
                 BarChartData.DataClear();
 
-                // The final argument "2" selects the X-bar/S calculation; the X-bar/R screen
-                // passes "1" to the same call.
-                SPC.PostGraphData(Filter, ConstantLines, ConstantLinesResult, LineChartData, LineChartData2, BarChartData, StatisticalList, "2");
+                // The final argument Defineds.XBars selects the X-bar/S calculation; the X-bar/R
+                // screen passes Defineds.XBarR to the same call.
+                SPC.PostGraphData(Filter, ConstantLines, ConstantLinesResult, LineChartData, LineChartData2, BarChartData, StatisticalList, Defineds.XBars);
                 // Check-changed handlers are attached only after a search has filled the data;
                 // before the first successful search they are not hooked up by this view model.
                 Filter.AddCheckedChangedEvent();
