@@ -32,13 +32,8 @@ namespace SYDENOR.SmarrtSPC
             {
                 IsHttps = isHttps;
 
-                string targetUrl = url;
-                string httpMethod = GetHttpString(isHttps);
-
-                targetUrl = isHttps ? targetUrl.Replace("http://", "https://")
-                                                : targetUrl.Replace("https://", "http://");
-
-                return targetUrl;
+                return isHttps ? url.Replace("http://", "https://")
+                               : url.Replace("https://", "http://");
             }
 
             public static string GetHttpString(bool isHttps)
@@ -224,9 +219,7 @@ namespace SYDENOR.SmarrtSPC
                                     {
                                         gzip.CopyTo(target);
                                     }
-                                    var buffer = target.ToArray();
-                                    var result = Encoding.UTF8.GetString(buffer);
-                                    return result;
+                                    return Encoding.UTF8.GetString(target.ToArray());
                                 }
                             }
 
@@ -283,8 +276,7 @@ namespace SYDENOR.SmarrtSPC
                     // not the character count. For example, two Korean characters give 6 bytes.
                     if (method == "POST" || method == "DELETE")
                     {
-                        var m = postMessage;
-                        var buffer = Encoding.UTF8.GetBytes(m);
+                        var buffer = Encoding.UTF8.GetBytes(postMessage);
 
                         httpWebRequest.ContentLength = buffer.Length;
 
@@ -305,8 +297,7 @@ namespace SYDENOR.SmarrtSPC
 
             private static void SetPostMessage(HttpWebRequest httpWebRequest, string postMessage)
             {
-                var m = postMessage;
-                var buffer = Encoding.UTF8.GetBytes(m);
+                var buffer = Encoding.UTF8.GetBytes(postMessage);
 
                 httpWebRequest.ContentLength = buffer.Length;
 

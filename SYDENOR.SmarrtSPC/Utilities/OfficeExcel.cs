@@ -419,9 +419,6 @@ namespace SYDENOR.SmarrtSPC.Utilities
                                 }
                             }
                         }
-
-
-                        IXlRange range = sheet.DataRange;
                     }
                 }
             }
@@ -462,7 +459,6 @@ namespace SYDENOR.SmarrtSPC.Utilities
                 if (saveDialog.ShowDialog() != DialogResult.Cancel)
                 {
                     string exportFilePath = saveDialog.FileName;
-                    string fileExtenstion = new FileInfo(exportFilePath).Extension;
 
 
                     if (File.Exists(exportFilePath))
@@ -576,8 +572,6 @@ namespace SYDENOR.SmarrtSPC.Utilities
                                 }
                             }
                         }
-
-                        IXlRange range = sheet.DataRange;
                     }
                 }
             }
@@ -667,8 +661,6 @@ namespace SYDENOR.SmarrtSPC.Utilities
                                 }
                             }
                         }
-
-                        IXlRange range = sheet.DataRange;
                     }
                 }
             }

@@ -214,7 +214,7 @@ namespace SYDENOR.SmartSPC.Controls
             this.Mask = Defineds.DATETIME_FORMAT;
             this.DisplayFormatString = Defineds.DATETIME_FORMAT;
 
-            CellDoubleClick = new RelayCommand(new Action<object>(OnCellDoubleClick));
+            CellDoubleClick = new RelayCommand(OnCellDoubleClick);
         }
 
         public DateTime EditDateTime

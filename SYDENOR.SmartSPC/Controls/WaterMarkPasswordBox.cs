@@ -13,7 +13,7 @@ namespace SYDENOR.SmartSPC.Controls
             DependencyProperty.Register("WaterMark"
                                         , typeof(string)
                                         , typeof(WaterMarkPasswordBox)
-                                        , new PropertyMetadata((PropertyChangedCallback)null));
+                                        , new PropertyMetadata(null));
 
         /// <summary>
         /// Bindings and styles go through WaterMarkProperty directly and bypass this wrapper, so

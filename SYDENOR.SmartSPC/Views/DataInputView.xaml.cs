@@ -39,7 +39,6 @@ namespace SYDENOR.SmartSPC.Views
             try
             {
                 var val = ((DevExpress.Xpf.Editors.CheckEdit)sender).IsChecked.Value;
-                var dataTable = ((DataInputViewModel)this.DataContext).RawDataTable;
 
                 foreach (var item in gridControl.SelectedItems)
                 {

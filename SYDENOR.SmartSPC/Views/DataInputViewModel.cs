@@ -116,16 +116,16 @@ namespace SYDENOR.SmartSPC.Views
         /// Maps a DataColumn's CLR type to a grid column type by its full type name. Any type other
         /// than Boolean, Int32 or Decimal, including String and DateTime, falls back to Default.
         /// </summary>
-        SYDENOR.SmartSPC.Common.ColumnType GetColumnType(DataColumn item)
+        ColumnType GetColumnType(DataColumn item)
         {
-            SYDENOR.SmartSPC.Common.ColumnType result = SYDENOR.SmartSPC.Common.ColumnType.Default;
+            ColumnType result = ColumnType.Default;
             
             switch (item.DataType.ToString())
             {
-                case "System.Boolean":  result = SYDENOR.SmartSPC.Common.ColumnType.Check; break;
-                case "System.Int32":    result = SYDENOR.SmartSPC.Common.ColumnType.Int32; break;
-                case "System.Decimal":  result = SYDENOR.SmartSPC.Common.ColumnType.Decimal; break;
-                default:                result = SYDENOR.SmartSPC.Common.ColumnType.Default; break;
+                case "System.Boolean":  result = ColumnType.Check; break;
+                case "System.Int32":    result = ColumnType.Int32; break;
+                case "System.Decimal":  result = ColumnType.Decimal; break;
+                default:                result = ColumnType.Default; break;
             }
 
             return result;
@@ -139,16 +139,16 @@ namespace SYDENOR.SmartSPC.Views
         /// </summary>
         public void DefaultList()
         {
-            Columns.Add(new ColumnModel("IsSelected", "선택", SYDENOR.SmartSPC.Common.ColumnType.Check, 1));
-            Columns.Add(new ColumnModel("No", "번호", SYDENOR.SmartSPC.Common.ColumnType.Int32, 2));
-            Columns.Add(new ColumnModel("Result", "결과", SYDENOR.SmartSPC.Common.ColumnType.Default, 3));
-            Columns.Add(new ColumnModel("LotNo", "LotNo", SYDENOR.SmartSPC.Common.ColumnType.Default, 4));
-            Columns.Add(new ColumnModel("DateOfInspection", "검사일자", SYDENOR.SmartSPC.Common.ColumnType.Default, 5));
+            Columns.Add(new ColumnModel("IsSelected", "선택", ColumnType.Check, 1));
+            Columns.Add(new ColumnModel("No", "번호", ColumnType.Int32, 2));
+            Columns.Add(new ColumnModel("Result", "결과", ColumnType.Default, 3));
+            Columns.Add(new ColumnModel("LotNo", "LotNo", ColumnType.Default, 4));
+            Columns.Add(new ColumnModel("DateOfInspection", "검사일자", ColumnType.Default, 5));
 
             for (int i = 1; i < 10; i++)
             {
                 string name = string.Format("X{0}", i);
-                Columns.Add(new ColumnModel(name, name, SYDENOR.SmartSPC.Common.ColumnType.Default, 5 + i));
+                Columns.Add(new ColumnModel(name, name, ColumnType.Default, 5 + i));
             }
             for (int i = 1; i < 10; i++) Rows.Add(new RowModel(Defineds.SPC, i));
         }
@@ -218,7 +218,7 @@ namespace SYDENOR.SmartSPC.Views
                     int Ctype = 1;
                     foreach (DataColumn item in RawDataTable.Columns)
                     {
-                        SYDENOR.SmartSPC.Common.ColumnType ctype = GetColumnType(item);
+                        ColumnType ctype = GetColumnType(item);
                         string name = "";
                         // Korean sheet headers are mapped to the RowModel property names used by
                         // the default layout. Any other header is used unchanged as the binding
@@ -236,7 +236,7 @@ namespace SYDENOR.SmartSPC.Views
                         // The order counter only advances after Decimal columns, so every
                         // non-decimal column shares the current number. For example, with Bool,
                         // Int, Dec, Dec the orders are 1, 1, 1, 2.
-                        Ctype += (ctype == SYDENOR.SmartSPC.Common.ColumnType.Decimal ? 1 : 0);
+                        Ctype += (ctype == ColumnType.Decimal ? 1 : 0);
 
                     }
                     // Save is enabled only when the sheet produced at least one row.
@@ -308,7 +308,7 @@ namespace SYDENOR.SmartSPC.Views
                         info.itm_cd = Filter.SelectedProduct.CodeName;
                         info.cont_cd = Filter.SelectedManagement.CodeName;
                         // col_size is always sent as 5 for deletes.
-                        info.col_size = (byte)5;
+                        info.col_size = 5;
                         raw.info = info;
                         raw.rows = rows;
                         // False when the server did not answer or did not hold every row (rows

@@ -34,10 +34,6 @@ namespace SYDENOR.SmartSPC.Views
             {
                 // A null IsChecked throws on the cast, so nothing is updated.
                 bool isChecked = (bool)((DevExpress.Xpf.Editors.CheckEdit)sender).IsChecked;
-                var vm = DataContext as KPIDataInputViewModel;
-                // If DataContext is not a KPIDataInputViewModel, vm is null and this throws before
-                // any row changes.
-                var dataTable = vm.RawDataTable;
                 foreach (var selectedItem in gridControl.SelectedItems)
                 {
                     // Rows that are not RowModel become null and throw, leaving earlier rows

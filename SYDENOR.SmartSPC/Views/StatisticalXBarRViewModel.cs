@@ -136,7 +136,7 @@ namespace SYDENOR.SmartSPC.Views
                 }
 
                 // Same template as the X-bar/S export; only the output name differs.
-                OfficeExcel.ExcelExportUsingTemplate($@"templateSpcResult", $@"SPC-XbarR_result", excelDataTable);
+                OfficeExcel.ExcelExportUsingTemplate("templateSpcResult", "SPC-XbarR_result", excelDataTable);
             }
         }
     }

@@ -121,7 +121,7 @@ namespace SYDENOR.SmartSPC.Views
 
                 // Template name and output name are passed to the spreadsheet helper; the output
                 // name is what distinguishes this export from the X-bar/R one.
-                OfficeExcel.ExcelExportUsingTemplate($@"templateSpcResult", $@"SPC-Xbars_result", excelDataTable);
+                OfficeExcel.ExcelExportUsingTemplate("templateSpcResult", "SPC-Xbars_result", excelDataTable);
             }
         }
 

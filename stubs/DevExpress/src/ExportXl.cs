@@ -40,11 +40,6 @@ namespace DevExpress.Export.Xl
         /// The next row, below the rows made before.
         /// </summary>
         IXlRow CreateRow();
-
-        /// <summary>
-        /// The cells written so far.
-        /// </summary>
-        IXlRange DataRange { get; }
     }
 
     public interface IXlRow : IDisposable
@@ -60,13 +55,6 @@ namespace DevExpress.Export.Xl
         XlVariantValue Value { set; }
 
         void ApplyFormatting(XlCellFormatting formatting);
-    }
-
-    /// <summary>
-    /// A block of cells.
-    /// </summary>
-    public interface IXlRange
-    {
     }
 
     /// <summary>
@@ -304,18 +292,9 @@ namespace DevExpress.Export.Xl
             return new XlRow(_sheet.Row(++_rowCount));
         }
 
-        public IXlRange DataRange
-        {
-            get { return new XlRange(); }
-        }
-
         public void Dispose()
         {
         }
-    }
-
-    internal sealed class XlRange : IXlRange
-    {
     }
 
     internal sealed class XlRow : IXlRow
