@@ -151,11 +151,11 @@ namespace SYDENOR.SmartSPC
             // built after a successful login.
             LoginContent.Header = "Smart SPC System";
             LoginContent.CommandLogin = new RelayCommand(OnLogin);
-            LoginContent.CommandExit = new RelayCommand(OnWindowsClose);
+            LoginContent.CommandExit = new RelayCommand(OnWindowClose);
 
             CommandLogout = new RelayCommand(OnLogout);
             CommandMenu = new RelayCommand(OnMenuChanged);
-            CommandWindowClose = new RelayCommand(OnWindowsClose);
+            CommandWindowClose = new RelayCommand(OnWindowClose);
         }
 
         private void timer_Tick(object sender, EventArgs e)
@@ -424,7 +424,7 @@ namespace SYDENOR.SmartSPC
             }
         }
 
-        private void OnWindowsClose(object obj)
+        private void OnWindowClose(object obj)
         {
             timer.Stop();
             Application.Current.Shutdown();

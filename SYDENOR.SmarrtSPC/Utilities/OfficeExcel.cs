@@ -283,9 +283,9 @@ namespace SYDENOR.SmarrtSPC.Utilities
         /// </summary>
         public static bool Export(string ProductName, string Management, DataTable dt)
         {
-            string fileName = string.Format("SPC_Data_{0}", DateTime.Now.ToString("yyyyMMdd_HHmmss"));
+            string defaultName = string.Format("SPC_Data_{0}", DateTime.Now.ToString("yyyyMMdd_HHmmss"));
             // The writer below always produces xlsx content, so no older format is offered.
-            string filename = GetSaveFileName("Excel File (*.xlsx)|*.xlsx|All Files (*.*)|*.*", fileName);
+            string filename = GetSaveFileName("Excel File (*.xlsx)|*.xlsx|All Files (*.*)|*.*", defaultName);
 
             if (string.IsNullOrEmpty(filename))
                 return false;
@@ -487,8 +487,8 @@ namespace SYDENOR.SmarrtSPC.Utilities
         /// </summary>
         public static bool AbnormalityDataExport(DataTable dt)
         {
-            string fileName = string.Format("이상현황_{0}", DateTime.Now.ToString("yyyyMMdd_HHmmss"));
-            string filename = GetSaveFileName("Excel File (*.xlsx)|*.xlsx", fileName);
+            string defaultName = string.Format("이상현황_{0}", DateTime.Now.ToString("yyyyMMdd_HHmmss"));
+            string filename = GetSaveFileName("Excel File (*.xlsx)|*.xlsx", defaultName);
 
             if (string.IsNullOrEmpty(filename))
                 return false;

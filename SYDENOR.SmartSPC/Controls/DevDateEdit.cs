@@ -18,8 +18,8 @@ namespace SYDENOR.SmartSPC.Controls
         public static readonly DependencyProperty HourTimeProperty;
         public static readonly DependencyProperty MinuteTimeProperty;
         public static readonly DependencyProperty SecondTimeProperty;
-        public static readonly DependencyProperty TimeVisivilityProperty;
-        public static readonly DependencyProperty SpecialdayProperty;
+        public static readonly DependencyProperty TimeVisibilityProperty;
+        public static readonly DependencyProperty SpecialDayProperty;
 
         // Language
         public string LanguagePartToday
@@ -71,19 +71,19 @@ namespace SYDENOR.SmartSPC.Controls
                                               , new PropertyMetadata(0
                                               , new PropertyChangedCallback(OnTimeValueChanged)));
 
-            TimeVisivilityProperty
+            TimeVisibilityProperty
                 = DependencyProperty.Register("TimeVisibility"
                                               , typeof(Visibility)
                                               , type
                                               , new PropertyMetadata(Visibility.Visible
                                               , new PropertyChangedCallback(OnTimeVisibilityChanged)));
 
-            SpecialdayProperty
+            SpecialDayProperty
                 = DependencyProperty.Register("SpecialDay"
                                               , typeof(DateTime?)
                                               , type
                                               , new PropertyMetadata(null
-                                              , new PropertyChangedCallback(OnSpecialdayChanged)));
+                                              , new PropertyChangedCallback(OnSpecialDayChanged)));
 
             // Hooks popup open and close so that EditValue and EditDateTime are copied into each
             // other; see OnIsPopupOpenChanged.
@@ -113,7 +113,7 @@ namespace SYDENOR.SmartSPC.Controls
             ((DevDateEdit)d).OnTimeVisibilityChanged((Visibility)e.OldValue, (Visibility)e.NewValue);
         }
 
-        protected static void OnSpecialdayChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        protected static void OnSpecialDayChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
         }
 
@@ -247,14 +247,14 @@ namespace SYDENOR.SmartSPC.Controls
 
         public Visibility TimeVisibility
         {
-            get { return (Visibility)GetValue(TimeVisivilityProperty); }
-            set { base.SetValue(TimeVisivilityProperty, value); }
+            get { return (Visibility)GetValue(TimeVisibilityProperty); }
+            set { base.SetValue(TimeVisibilityProperty, value); }
         }
 
         public DateTime? SpecialDay
         {
-            get { return (DateTime?)GetValue(SpecialdayProperty); }
-            set { base.SetValue(SpecialdayProperty, value); }
+            get { return (DateTime?)GetValue(SpecialDayProperty); }
+            set { base.SetValue(SpecialDayProperty, value); }
         }
 
         public ICommand CellClick { get; private set; }

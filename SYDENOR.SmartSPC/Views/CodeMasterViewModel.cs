@@ -141,7 +141,7 @@ namespace SYDENOR.SmartSPC.Views
         public CodeMasterViewModel()
         {
             CommandAdd = new RelayCommand(ShowAdd);
-            CommandDelete = new RelayCommand(OnDeleted);
+            CommandDelete = new RelayCommand(OnDelete);
 
             // Factory codes hang under the code found by GetCodeData(0, "FAC"); its seq is the
             // parent key for the list.
@@ -151,7 +151,7 @@ namespace SYDENOR.SmartSPC.Views
             SelectedFactories = FactoriesCodes[0];
         }
 
-        private void OnDeleted(object obj)
+        private void OnDelete(object obj)
         {
             MessageBox.Show("Deleted", "Code");
         }

@@ -215,7 +215,7 @@ namespace SYDENOR.SmartSPC.Views
                 if (OfficeExcel.Import(dlg.FileName, RawDataTable, Filter.SampleCount > 0 ? Filter.SampleCount + 1 : Defineds.SPC_MAXDATA))
                 {
                     Columns.Clear();
-                    int Ctype = 1;
+                    int order = 1;
                     foreach (DataColumn item in RawDataTable.Columns)
                     {
                         ColumnType ctype = GetColumnType(item);
@@ -232,11 +232,11 @@ namespace SYDENOR.SmartSPC.Views
                             case "검사일자" : name = "DateOfInspection"; break;
                             default: name = item.ColumnName; break;
                         }
-                        Columns.Add(new ColumnModel(name, item.ColumnName, ctype, Ctype));
+                        Columns.Add(new ColumnModel(name, item.ColumnName, ctype, order));
                         // The order counter only advances after Decimal columns, so every
                         // non-decimal column shares the current number. For example, with Bool,
                         // Int, Dec, Dec the orders are 1, 1, 1, 2.
-                        Ctype += (ctype == ColumnType.Decimal ? 1 : 0);
+                        order += (ctype == ColumnType.Decimal ? 1 : 0);
 
                     }
                     // Save is enabled only when the sheet produced at least one row.

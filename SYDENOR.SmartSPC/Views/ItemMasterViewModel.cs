@@ -251,7 +251,7 @@ namespace SYDENOR.SmartSPC.Views
         {
             
             CommandShowAddContent = new RelayCommand(ShowAddContent);
-            CommandDelete = new RelayCommand(OnDeleted);
+            CommandDelete = new RelayCommand(OnDelete);
             CommandRowDoubleClick = new RelayCommand(OnRowDoubleClick);
 
             // The factory list starts with a "공장" placeholder. Its children are loaded under the
@@ -275,7 +275,7 @@ namespace SYDENOR.SmartSPC.Views
             RefreshItemList();
         }
 
-        private void OnDeleted(object obj)
+        private void OnDelete(object obj)
         {
             if (Common.MessageBox.Show(string.Format("선택하신 품목({0},{1})을 삭제하시겠습니까?", SelectedItem.ProductName, SelectedItem.Management), Defineds.APP_NAME, MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
             {

@@ -175,14 +175,14 @@ namespace SYDENOR.SmartSPC.Views
 
             // The load returns the KPI type stored for this data; matching it against Order
             // updates the type combo box.
-            var _index = SPC.KPI_PostRawDataLoad(SelectedKPIType.Order, Filter.SelectedProduct.CodeName, Filter.SelectedManagement.CodeName, Columns, Rows);
-            foreach (var items in KPITypeCodes)
+            var kpiType = SPC.KPI_PostRawDataLoad(SelectedKPIType.Order, Filter.SelectedProduct.CodeName, Filter.SelectedManagement.CodeName, Columns, Rows);
+            foreach (var item in KPITypeCodes)
             {
-                if (items.Order == _index)
+                if (item.Order == kpiType)
                 {
                     // Indexing by Order is valid only while Order equals the list index, as set in
                     // the constructor.
-                    SelectedKPIType = KPITypeCodes[items.Order];
+                    SelectedKPIType = KPITypeCodes[item.Order];
                 }
             }
 
@@ -340,8 +340,8 @@ namespace SYDENOR.SmartSPC.Views
             }
             // Four leading grid columns are left out of the count; the rest must be 2 to 15, e.g.
             // 17 columns give 13 and pass.
-            var _defectCount = Columns.Count - 4;
-            if (_defectCount < Defineds.MIN_DATA || _defectCount > Defineds.KPI_MAXDATA)
+            var defectCount = Columns.Count - 4;
+            if (defectCount < Defineds.MIN_DATA || defectCount > Defineds.KPI_MAXDATA)
             {
                 MessageBox.Show("측정 항목은 LotNo, 검사일자, 목표, 대상수량, A~K, 망대/망소만 유효합니다.");
                 return false;
